@@ -574,22 +574,7 @@ namespace MAESTROportal
 				{
 				}
 
-				try
-				{
-					_WEBPassword		= doc.GetElementsByTagName("WEBPassword");
-					if(_WEBPassword[0].InnerText == "")
-					{
-						tb_WebPassword.Text	= "admin";
-					}
-					else
-					{
-						tb_WebPassword.Text	= encdec1.Decrypt(_WEBPassword[0].InnerText,genpass1);
-					}
-				}
-				catch
-				{
-					tb_WebPassword.Text		= "admin";
-				}
+				WEBPASSWORDOKU(doc);
 																								
 				doc = null;	
 
@@ -646,6 +631,26 @@ namespace MAESTROportal
 				GDVCOLORSRESET();
 				this.Text	= dgv_PanelListesi.Rows[SELECTEDPANEL].Cells["PanelAdi"].Value.ToString()+" MAESTRO datapanel";
 				ACTIVEPANELNAME = dgv_PanelListesi.Rows[SELECTEDPANEL].Cells["PanelAdi"].Value.ToString();
+			}
+		}
+
+		void WEBPASSWORDOKU(XmlDocument doc)
+		{
+			try
+			{
+				_WEBPassword		= doc.GetElementsByTagName("WEBPassword");
+				if(_WEBPassword[0].InnerText == "")
+				{
+					tb_WebPassword.Text	= "admin";
+				}
+				else
+				{
+					tb_WebPassword.Text	= encdec1.Decrypt(_WEBPassword[0].InnerText,genpass1);
+				}
+			}
+			catch
+			{
+				tb_WebPassword.Text		= "admin";
 			}
 		}
 
@@ -856,7 +861,7 @@ namespace MAESTROportal
 					}
 					if(MYSQLManagerMAIN.DbManagarState() != "Open")
 					{
-						MYSQLManagerMAIN.OpenDatabase(tb_host1.Text, tb_port1.Text, tb_sid1.Text, tb_user1.Text, tb_password1.Text);
+						MYSQLManagerMAIN.OpenDatabase(tb_host1.Text, tb_port1.Text, tb_user1.Text, tb_password1.Text, tb_timeout1.Text);
 					}
 
 					if(MYSQLManagerMAIN.DbManagarState() == "Open")

@@ -523,8 +523,8 @@ namespace MAESTROportal
             if (cb_Panel.SelectedIndex >= 0)
             {
                 AYARSAKLA();
+                this.LOADNEWPANEL(cb_Panel.SelectedIndex);
             }
-            this.LOADNEWPANEL(cb_Panel.SelectedIndex);
         }
 
         private void button3_Click(object sender, EventArgs e)

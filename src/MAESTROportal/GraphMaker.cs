@@ -142,7 +142,9 @@ namespace MAESTROportal
 
 
             REFRESHGRAPH();
-            myPane_TREND.GetImage(600, 320, 96.0f).Save(imagefilename, System.Drawing.Imaging.ImageFormat.Jpeg);
+            System.IO.FileStream imagefile = new System.IO.FileStream(imagefilename, System.IO.FileMode.Create);
+            myPane_TREND.GetImage(600, 320, 96.0f).Save(imagefile, System.Drawing.Imaging.ImageFormat.Jpeg);
+            imagefile.Close();
         }
         public void INITDOUBLETRENDGRAPH(int normalvericol, string normaltitle, int ucnumber, int ikincivericol, string ikincititle, int ikinciucnumber, string imagefilename)
         {
@@ -248,7 +250,9 @@ namespace MAESTROportal
 
 
             REFRESHGRAPH();
-            myPane_TREND.GetImage(600, 320, 96.0f).Save(imagefilename, System.Drawing.Imaging.ImageFormat.Jpeg);
+            System.IO.FileStream imagefile = new System.IO.FileStream(imagefilename, System.IO.FileMode.Create);
+            myPane_TREND.GetImage(600, 320, 96.0f).Save(imagefile, System.Drawing.Imaging.ImageFormat.Jpeg);
+            imagefile.Close();
 
         }
         private void DRAWGRAPH_PANE3(DataSet ds, string DataName)
@@ -712,7 +716,7 @@ namespace MAESTROportal
                     if (MYSQLManagerARC.DbManagarState() != "Open")
                     {
                         MYSQLManagerARC.OpenDatabase(anapanel1.tb_host2.Text, anapanel1.tb_port2.Text,                        
-                        anapanel1.tb_sid2.Text, anapanel1.tb_user2.Text, anapanel1.tb_password2.Text);
+                        anapanel1.tb_user2.Text, anapanel1.tb_password2.Text, anapanel1.tb_timeout2.Text);
                     }
                     if (MYSQLManagerARC.DbManagarState() == "Open")
                     {

@@ -140,6 +140,10 @@ namespace MAESTROportal
             dgv_PanelListesi.RowHeadersVisible = false;
             dgv_LOG.RowHeadersVisible = false;
             dgv_BlockList.RowHeadersVisible = false;
+            // Mono'da InvokeRequired, tutamaci (handle) henuz olusmamis kontrol icin false doner: web sunucusunun
+            // kendi is parcacigindan Invoke ile yazdigi Log sekmesi tablolarinin tutamaclari burada olusturulur.
+            IntPtr tutamac = dgv_LOG.Handle;
+            tutamac = dgv_BlockList.Handle;
             timer2.Interval = 150;
             timer3.Interval = 700;
             timer3.Start();
@@ -458,6 +462,8 @@ namespace MAESTROportal
                 }
                 _AutoStart = xmlDoc.GetElementsByTagName("AutoStart");
                 cb_AutoStart.Checked = Convert.ToBoolean(_AutoStart[0].InnerText);
+                encdec1 = new EncDec();
+                WEBPASSWORDOKU(xmlDoc);
                 _BroadcastYontem = xmlDoc.GetElementsByTagName("BroadcastYontem");
                 if (_BroadcastYontem[0].InnerText.ToLower() == "httpserver")
                 {
@@ -684,6 +690,7 @@ namespace MAESTROportal
             this.cb_Panel.Items.Clear();
             DirectoryInfo dirinfo = new DirectoryInfo(PanelDir);
             FileInfo[] filesinfo = dirinfo.GetFiles("*.xml");
+            Array.Sort(filesinfo, (x, y) => String.Compare(x.Name, y.Name)); // cb_Panel sirasi, siralanan panel listesininkiyle ayni olmali
             if (filesinfo.Length > 0)
             {
                 foreach (FileInfo fin in filesinfo)

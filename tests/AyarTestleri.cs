@@ -1,0 +1,81 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace MAESTROportal.Tests
+{
+    public class AyarTestleri
+    {
+        static string PanelliKlasor(int port)
+        {
+            return Pencere.KlasorHazirla(port, "",
+                "FABRIKA", Pencere.PanelXml("MYSQL", "127.0.0.1", Pencere.BosPort().ToString(), "yok", "", "u", "p", "", "Uc Bir:SICAKLIK"));
+        }
+
+        // Is 2: Sakla MAESTROportal.xml'i (web sifresi sifreli) ve kopyasini, loglari yazar;
+        // yeniden baslayan program ayarlari ve portalin sifresini geri okur.
+        [Fact]
+        public void SaklaYazarYenidenBaslayinceOkunur()
+        {
+            int port = Pencere.BosPort();
+            string klasor = PanelliKlasor(port);
+            using (Pencere p = new Pencere(klasor, port))
+            {
+                p.Calistir(() =>
+                {
+                    p.Al<TextBox>("tb_WebPassword").Text = "gizli7";
+                    p.Al<TextBox>("tb_YenilemeAraligi").Text = "4";
+                });
+                p.Tikla("bt_Sakla");
+            }
+            string xml = File.ReadAllText(Path.Combine(klasor, "MAESTROportal.xml"));
+            Assert.Contains("<YenilemeZamani>4</YenilemeZamani>", xml);
+            Assert.DoesNotContain("gizli7", xml);
+            Assert.Equal(xml, File.ReadAllText(Path.Combine(klasor, "MAESTROportal_BU.xml")));
+            Assert.True(File.Exists(Path.Combine(klasor, "MAESTROportal.log")));
+            Assert.True(File.Exists(Path.Combine(klasor, "BlockList.log")));
+
+            using (Pencere p = new Pencere(klasor, port))
+            {
+                Assert.Equal("4", p.Calistir(() => p.Al<TextBox>("tb_YenilemeAraligi").Text));
+                p.Tikla("bt_Baslat");
+                Assert.Contains("Hatal&#305; &#350;ifre", p.Istek("/index.htm", "grs=admin"));
+                Assert.Contains("LIST;1", p.Istek("/index.htm", "grs=gizli7"));
+            }
+        }
+
+        // Is 2: Kapat ayarlari saklar ve programdan cikar (ayri bir surecte).
+        [Fact]
+        public void KapatSaklayipCikar()
+        {
+            string klasor = PanelliKlasor(Pencere.BosPort());
+            ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + new System.Uri(typeof(Pencere).Assembly.CodeBase).LocalPath + "\" \"" + klasor + "\" 9191");
+            psi.UseShellExecute = false;
+            Process alt = Process.Start(psi);
+            Assert.True(alt.WaitForExit(60000));
+            Assert.Equal(0, alt.ExitCode);
+            Assert.Contains("<BroadcastPort>9191</BroadcastPort>", File.ReadAllText(Path.Combine(klasor, "MAESTROportal.xml")));
+        }
+
+        // Is 12: WMI olmayinca (Mono) IP 127.0.0.1, maske ve ag gecidi varsayilan; yayin adresi portu izler.
+        [Fact]
+        public void AgAyarlariVeYayinAdresi()
+        {
+            int port = Pencere.BosPort();
+            using (Pencere p = new Pencere(PanelliKlasor(port), port))
+            {
+                p.Calistir(() =>
+                {
+                    Assert.Equal("127.0.0.1", p.Al<ComboBox>("tb_IP").Text);
+                    Assert.Equal("255.255.255.0", p.Al<TextBox>("tb_AgMaskesi").Text);
+                    Assert.Equal("0.0.0.0", p.Al<TextBox>("tb_VarsayilanAgGecidi").Text);
+                    p.Al<TextBox>("tb_HTTPPort").Text = "8123";
+                    Assert.Equal("8123", p.Al<TextBox>("tb_YayindaOlanPORT").Text);
+                    Assert.EndsWith(":8123", p.Al<TextBox>("lb_YayinHTTPAdresi").Text);
+                });
+            }
+        }
+    }
+}
