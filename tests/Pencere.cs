@@ -157,7 +157,7 @@ namespace MAESTROportal.Tests
         }
 
         // Kullanici gibi: kontrolun sekmesini acar.
-        private void SekmeyiAc(Control kontrol)
+        public void SekmeyiAc(Control kontrol)
         {
             for (Control c = kontrol.Parent; c != null; c = c.Parent)
             {
