@@ -84,7 +84,7 @@ namespace MAESTROportal
                 myCommand.Connection = conn;
                 myCommand.Transaction = myTransaction;
                 myCommand.CommandText = commandtext;
-                commandresult = (int)myCommand.ExecuteScalar();
+                commandresult = Convert.ToInt32(myCommand.ExecuteScalar());
                 myTransaction.Commit();
                 myCommand.Dispose();
                 result = true;
