@@ -38,15 +38,14 @@ namespace Oracle.DataAccess.Client
         public void Open()
         {
             Match m = Form.Match(connectionString ?? "");
-            uint port;
-            if (!m.Success || !uint.TryParse(m.Groups["port"].Value, out port) || port == 0 || port > 65535)
+            if (!m.Success)
             {
                 throw new ArgumentException("Connection string is not of the form SERVER=(DESCRIPTION=...);uid=...;pwd=...;");
             }
 
             MySqlConnectionStringBuilder b = new MySqlConnectionStringBuilder();
             b.Server = m.Groups["host"].Value;
-            b.Port = port;
+            b.Port = uint.Parse(m.Groups["port"].Value);
             b.Database = m.Groups["sid"].Value;
             b.UserID = m.Groups["uid"].Value;
             b.Password = m.Groups["pwd"].Value;
