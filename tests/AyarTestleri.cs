@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -59,23 +60,28 @@ namespace MAESTROportal.Tests
             Assert.Contains("<BroadcastPort>9191</BroadcastPort>", File.ReadAllText(Path.Combine(klasor, "MAESTROportal.xml")));
         }
 
-        // Is 12: WMI olmayinca (Mono) IP 127.0.0.1, maske ve ag gecidi varsayilan; yayin adresi portu izler.
+        // Is 12: IP listesi makinenin adresleri (WMI; Mono'da stubs/System.Management), ayarlardaki 127.0.0.1
+        // secili, maskesiyle; yayindaki IP ve yayin adresi secilen IP'yi ve portu izler, Sakla secilen IP'yi yazar.
         [Fact]
         public void AgAyarlariVeYayinAdresi()
         {
             int port = Pencere.BosPort();
-            using (Pencere p = new Pencere(PanelliKlasor(port), port))
+            string klasor = PanelliKlasor(port);
+            using (Pencere p = new Pencere(klasor, port))
             {
                 p.Calistir(() =>
                 {
-                    Assert.Equal("127.0.0.1", p.Al<ComboBox>("tb_IP").Text);
-                    Assert.Equal("255.255.255.0", p.Al<TextBox>("tb_AgMaskesi").Text);
-                    Assert.Equal("0.0.0.0", p.Al<TextBox>("tb_VarsayilanAgGecidi").Text);
+                    Assert.Contains("127.0.0.1", p.Al<ComboBox>("tb_IP").Items.Cast<string>());
+                    Assert.Equal("127.0.0.1", p.Al<ComboBox>("tb_IP").SelectedItem);
+                    Assert.Equal("255.0.0.0", p.Al<TextBox>("tb_AgMaskesi").Text);
+                    Assert.Equal("127.0.0.1", p.Al<TextBox>("tb_YayindaOlanIP").Text);
                     p.Al<TextBox>("tb_HTTPPort").Text = "8123";
                     Assert.Equal("8123", p.Al<TextBox>("tb_YayindaOlanPORT").Text);
-                    Assert.EndsWith(":8123", p.Al<TextBox>("lb_YayinHTTPAdresi").Text);
+                    Assert.Equal("http://127.0.0.1:8123", p.Al<TextBox>("lb_YayinHTTPAdresi").Text);
                 });
+                p.Tikla("bt_Sakla");
             }
+            Assert.Contains("<SelectedIP>127.0.0.1</SelectedIP>", File.ReadAllText(Path.Combine(klasor, "MAESTROportal.xml")));
         }
     }
 }
