@@ -197,10 +197,11 @@ namespace MAESTROportal.Tests
         }
 
         // Dugmeye basar ve acilan onay kutularini sirayla kullanici gibi yanitlar ("Yes", "No", "OK").
-        // Her kutunun metnini dondurur.
+        // Dugmenin isi bitince her kutunun metnini dondurur.
         public List<string> TiklaVeYanitla(string dugme, params string[] yanitlar)
         {
-            Form.BeginInvoke((Action)(() => Bas(dugme)));
+            ManualResetEvent bitti = new ManualResetEvent(false);
+            Form.BeginInvoke((Action)(() => { Bas(dugme); bitti.Set(); }));
             List<string> metinler = new List<string>();
             foreach (string yanit in yanitlar)
             {
@@ -208,6 +209,7 @@ namespace MAESTROportal.Tests
                 Bekle(() => (b = Calistir(() => KutuDugmesi(yanit, metinler))) != null);
                 Calistir(() => b.PerformClick());
             }
+            Assert.True(bitti.WaitOne(30000), dugme + " bitmedi");
             return metinler;
         }
 
