@@ -50,6 +50,41 @@ namespace MAESTROportal.Tests
             }
         }
 
+        // Is 3: adi degismeden biten duzenleme PANELDATA dosyasini silmez.
+        [Fact]
+        public void AdiDegismeyenDuzenlemeDosyayiKorur()
+        {
+            int port = Pencere.BosPort();
+            string klasor = Pencere.KlasorHazirla(port, "", "KAZAN", Panel("Uc Bir:SICAKLIK"));
+            using (Pencere p = new Pencere(klasor, port))
+            {
+                p.Sec("dgv_PanelListesi", 0, "KAZAN");
+                Assert.True(File.Exists(Path.Combine(klasor, "PANELDATA", "KAZAN.xml")));
+            }
+        }
+
+        // Is 1 ve 3: eklenip ALFA adini alan panel MAESTROportal.xml'de KAZAN'dan sonra gelir; yeniden baslayan
+        // program secili KAZAN'i acar, baslik ve cb_Panel onu gosterir; cb_Panel'den secilen ALFA yuklenir.
+        [Fact]
+        public void YenidenBaslayincaSeciliPanelAcilir()
+        {
+            int port = Pencere.BosPort();
+            string klasor = Pencere.KlasorHazirla(port, "", "KAZAN", Panel("Uc Bir:SICAKLIK"));
+            using (Pencere p = new Pencere(klasor, port))
+            {
+                p.Tikla("bt_PanelEkle");
+                p.Sec("dgv_PanelListesi", 1, "ALFA");
+                p.Tikla("bt_Sakla");
+            }
+            File.WriteAllText(Path.Combine(klasor, "PANELDATA", "ALFA.xml"), Panel("Uc Bir:NEM"));
+            using (Pencere p = new Pencere(klasor, port))
+            {
+                Assert.Equal(new object[] { "KAZAN MAESTRO portal", "KAZAN", "SICAKLIK" }, p.Calistir(() => new object[] { p.Form.Text, p.Al<ComboBox>("cb_Panel").Text, p.Al<DataGridView>("dgv_VeriView").Rows[0].Cells[2].Value }));
+                p.Calistir(() => p.Al<ComboBox>("cb_Panel").SelectedItem = "ALFA");
+                Assert.Equal("NEM", p.Calistir(() => p.Al<DataGridView>("dgv_VeriView").Rows[0].Cells[2].Value));
+            }
+        }
+
         // Is 3: Sil iki onaydan sonra siler, sonuncu paneli silmez; Otomatik Yukle PANELDATA dosyalarini listeler.
         [Fact]
         public void SilVeOtomatikYukle()

@@ -109,6 +109,36 @@ namespace MAESTROportal.Tests
             }
         }
 
+        // Is 7: baska bir ucun ikinci verisi (2_AKIM) kendi ucunun arsiv tablosundan okunur: kirmizi egri
+        // AKIM'in yukselen degerlerini cizer, SICAKLIK'in dusen degerlerini degil.
+        [Fact]
+        public void IkinciVeriBaskaUcunTablosundanCizilir()
+        {
+            string db = MariaDbKur(false);
+            try
+            {
+                List<string> k = new List<string> { "CREATE TABLE UC2_" + DateTime.Now.ToString("ddMMyyyy") + " (DEGER1 DOUBLE PRECISION, TARIH DATETIME)" };
+                for (int i = 8; i >= 1; i--)
+                {
+                    k.Add(string.Format(CultureInfo.InvariantCulture, "INSERT INTO UC2_{0:ddMMyyyy} (DEGER1, TARIH) VALUES ({1}, '{0:yyyy-MM-dd HH:mm:ss}')", DateTime.Now.AddSeconds(-40 * i), 50 - i * 5));
+                }
+                MariaDb(db, k.ToArray());
+                using (Pencere p = Ac("MYSQL", "127.0.0.1", "3306", db, "", "maestro", "maestro", ""))
+                {
+                    Baslat(p);
+                    using (Bitmap cift = Grafik(p, "2%3B1%3B2_AKIM"))
+                    {
+                        int[] uclar = KirmiziUclar(cift);
+                        Assert.True(uclar[0] > uclar[1] + 20, "kirmizi egri yukselmiyor: " + uclar[0] + " -> " + uclar[1]);
+                    }
+                }
+            }
+            finally
+            {
+                MariaDbSil(db);
+            }
+        }
+
         // Is 4 ve 7, FIREBIRD: canli degerler LOGBASE\FDB\<db>.FDB'den, grafik LOGBASE\FDB\yyyy\MM\dd\<db>_ddMMyyyy.FDB'den
         // gelir (sunucu ters bolu isaretlerini dosya adinin parcasi sayar).
         [Fact]
@@ -279,6 +309,30 @@ namespace MAESTROportal.Tests
                 }
             }
             return n;
+        }
+
+        // Kirmizi egrinin ilk ve son noktasinin resimdeki y'si: aciklama seridi ve sagdaki kirmizi Y2 ekseni
+        // basligi disinda en soldaki ve en sagdaki kirmizi nokta
+        private static int[] KirmiziUclar(Bitmap b)
+        {
+            int sol = b.Width;
+            int[] uclar = new int[2];
+            for (int x = 0; x < b.Width - 50; x++)
+            {
+                for (int y = 32; y < b.Height; y++)
+                {
+                    if (Kirmizi(b.GetPixel(x, y)))
+                    {
+                        if (x < sol)
+                        {
+                            sol = x;
+                            uclar[0] = y;
+                        }
+                        uclar[1] = y;
+                    }
+                }
+            }
+            return uclar;
         }
 
         private static bool Yesil(Color c)

@@ -129,6 +129,7 @@ namespace MAESTROportal
 
         public static void MoveWithReplace(string sourceFileName, string destFileName)
         {
+            if (sourceFileName == destFileName) return; // ad degismedi: dosya yerinde kalir
             if (File.Exists(destFileName))
             {
                 File.Delete(destFileName);

@@ -238,12 +238,26 @@ namespace MAESTROportal
 
             //normal veri serisi eklenir
             ds.Clear();
-            ds = GetTRENDDataSet(dt_new, DtOldstr, DtNewstr, dt_new_str, dt_old_str, normalvericol, ikincivericol);
+            DataSet ikincids = null;
+            if (ikinciucnumber != ucnumber)
+            {
+                //ikinci veri baska bir ucun tablolarindan okunur
+                ds = GetTRENDDataSet(dt_new, DtOldstr, DtNewstr, dt_new_str, dt_old_str, normalvericol);
+                ikincids = GetTRENDDataSet(dt_new, DtOldstr, DtNewstr, "UC" + ikinciucnumber.ToString() + "_" + newsdateextension, "UC" + ikinciucnumber.ToString() + "_" + oldsdateextension, ikincivericol);
+            }
+            else
+                ds = GetTRENDDataSet(dt_new, DtOldstr, DtNewstr, dt_new_str, dt_old_str, normalvericol, ikincivericol);
             myPane_TREND.YAxis.Title.Text = normaltitle;
             myPane_TREND.Y2Axis.Title.Text = ikincititle;
             try
             {
-                DRAWGRAPH_PANE3SUP(ds, normaltitle, ikincititle);
+                if (ikincids != null)
+                {
+                    DRAWGRAPH_PANE3(ds, normaltitle);
+                    DRAWGRAPH_PANE3(ikincids, ikincititle);
+                }
+                else
+                    DRAWGRAPH_PANE3SUP(ds, normaltitle, ikincititle);
             }
             catch { }
 
