@@ -567,16 +567,10 @@ namespace MAESTROportal
             }
 
             this.dgv_PanelListesi.Sort(this.dgv_PanelListesi.Columns["PanelAdi"], ListSortDirection.Ascending);
-            // SelectedPanel dosyadaki siradir: siralanan listede ayni adli satir secilir, cb_Panel de o siraya gecer
-            for (int i = 0; (rows >= 0) && (rows < cb_Panel.Items.Count) && (i < dgv_PanelListesi.RowCount); i++)
-            {
-                if (dgv_PanelListesi.Rows[i].Cells[0].Value.ToString() == cb_Panel.Items[rows].ToString())
-                {
-                    rows = i;
-                    break;
-                }
-            }
+            // SelectedPanel dosyadaki siradir: cb_Panel siralanan listeye gore yeniden dolar, ayni adli panel secilir
+            string secilipanel = ((rows >= 0) && (rows < cb_Panel.Items.Count)) ? cb_Panel.Items[rows].ToString() : "";
             CBITEMSRESET();
+            if (cb_Panel.Items.Contains(secilipanel)) rows = cb_Panel.Items.IndexOf(secilipanel);
 
             if (rows > (dgv_PanelListesi.RowCount - 1)) rows = dgv_PanelListesi.RowCount - 1;
             if ((rows < 0) && (dgv_PanelListesi.RowCount > 0)) rows = 0;
