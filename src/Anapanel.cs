@@ -711,7 +711,7 @@ namespace MAESTROportal
 		{
 			try
 			{
-				StreamWriter SW = new StreamWriter("MAESTROportal.xml", false);
+				StringWriter SW = new StringWriter(); // dosyaya ancak tumu yazilinca gecer: yarida kalan yazim ayar dosyasini bozmaz
 				SW.WriteLine("<?xml version=\"1.0\"?>");
 				SW.WriteLine("<MAESTROportal>");
 
@@ -761,6 +761,7 @@ namespace MAESTROportal
 
 				SW.WriteLine("</MAESTROportal>");
 				SW.Close();
+				File.WriteAllText("MAESTROportal.xml", SW.ToString());
 
 				File.Copy("MAESTROportal.xml","MAESTROportal_BU.xml", true);
 

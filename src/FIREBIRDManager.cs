@@ -450,13 +450,12 @@ namespace MAESTROportal
         public System.Data.DataSet RETURNSingleData(string tarihbottom, string tarihtop, string tablename, int datarow,
                                      int datetimeformat, bool EXCMODE)
         {
+            tarihbottom = TarihCorrector(tarihbottom, datetimeformat);
+            tarihtop = TarihCorrector(tarihtop, datetimeformat);
             if (LOCKER_DBA_FIREBIRD.WaitOne(10000))
             {
                 System.Data.DataSet commandresult = new System.Data.DataSet();
                 string CMND;
-
-                tarihbottom = TarihCorrector(tarihbottom, datetimeformat);
-                tarihtop = TarihCorrector(tarihtop, datetimeformat);
 
                 CMND = "Select DEGER" + datarow.ToString() + ",TARIH From " + tablename + " where TARIH BETWEEN '" + EscapeLiteral(tarihbottom) + "' AND '" + EscapeLiteral(tarihtop) + "' ORDER BY TARIH";
                 if (!ExecuteDataTableFill(CMND, ref commandresult))
@@ -476,13 +475,12 @@ namespace MAESTROportal
         public System.Data.DataSet RETURNSingleData(string tarihbottom, string tarihtop, string tablename, int datarow, int datarow2,
                                    int datetimeformat, bool EXCMODE)
         {
+            tarihbottom = TarihCorrector(tarihbottom, datetimeformat);
+            tarihtop = TarihCorrector(tarihtop, datetimeformat);
             if (LOCKER_DBA_FIREBIRD.WaitOne(10000))
             {
                 System.Data.DataSet commandresult = new System.Data.DataSet();
                 string CMND;
-
-                tarihbottom = TarihCorrector(tarihbottom, datetimeformat);
-                tarihtop = TarihCorrector(tarihtop, datetimeformat);
 
                 CMND = "Select DEGER" + datarow.ToString() + ",DEGER" + datarow2.ToString() + ",TARIH From " + tablename + " where TARIH BETWEEN '" + EscapeLiteral(tarihbottom) + "' AND '" + EscapeLiteral(tarihtop) + "' ORDER BY TARIH";
                 if (!ExecuteDataTableFill(CMND, ref commandresult))

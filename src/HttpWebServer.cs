@@ -1034,7 +1034,7 @@ namespace MAESTROportal
 					}
 					else if (spstring1[i].Contains("grs="))
 					{
-						digilevel = spstring1[i].Replace("grs=", "");
+						digilevel = Uri.UnescapeDataString(spstring1[i].Replace("grs=", ""));
 					}
 				}
 

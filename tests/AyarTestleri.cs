@@ -15,8 +15,9 @@ namespace MAESTROportal.Tests
                 "FABRIKA", Pencere.PanelXml("MYSQL", "127.0.0.1", Pencere.BosPort().ToString(), "yok", "", "u", "p", "", "Uc Bir:SICAKLIK"));
         }
 
-        // Is 2: Sakla MAESTROportal.xml'i (web sifresi sifreli) ve kopyasini, loglari yazar;
-        // yeniden baslayan program ayarlari ve portalin sifresini geri okur.
+        // Is 2: Sakla MAESTROportal.xml'i (web sifresi sifreli) ve kopyasini, loglari yazar; yarida kalan bir
+        // saklama (secimsiz kutu) kayitli dosyayi bozmaz; yeniden baslayan program ayarlari ve portalin
+        // (noktalama isaretli) sifresini geri okur.
         [Fact]
         public void SaklaYazarYenidenBaslayinceOkunur()
         {
@@ -26,14 +27,19 @@ namespace MAESTROportal.Tests
             {
                 p.Calistir(() =>
                 {
-                    p.Al<TextBox>("tb_WebPassword").Text = "gizli7";
+                    p.Al<TextBox>("tb_WebPassword").Text = "gizli!7";
                     p.Al<TextBox>("tb_YenilemeAraligi").Text = "4";
                 });
                 p.Tikla("bt_Sakla");
+                string kayitli = File.ReadAllText(Path.Combine(klasor, "MAESTROportal.xml"));
+                p.Calistir(() => p.Al<ComboBox>("cb_ZamanAraligi").SelectedIndex = -1);
+                p.Tikla("bt_Sakla");
+                Assert.Equal("Ayarlar Saklanamadı!...", p.Calistir(() => p.Al<TextBox>("tb_Message").Text));
+                Assert.Equal(kayitli, File.ReadAllText(Path.Combine(klasor, "MAESTROportal.xml")));
             }
             string xml = File.ReadAllText(Path.Combine(klasor, "MAESTROportal.xml"));
             Assert.Contains("<YenilemeZamani>4</YenilemeZamani>", xml);
-            Assert.DoesNotContain("gizli7", xml);
+            Assert.DoesNotContain("gizli!7", xml);
             Assert.Equal(xml, File.ReadAllText(Path.Combine(klasor, "MAESTROportal_BU.xml")));
             Assert.True(File.Exists(Path.Combine(klasor, "MAESTROportal.log")));
             Assert.True(File.Exists(Path.Combine(klasor, "BlockList.log")));
@@ -43,7 +49,7 @@ namespace MAESTROportal.Tests
                 Assert.Equal("4", p.Calistir(() => p.Al<TextBox>("tb_YenilemeAraligi").Text));
                 p.Tikla("bt_Baslat");
                 Assert.Contains("Hatal&#305; &#350;ifre", p.Istek("/index.htm", "grs=admin"));
-                Assert.Contains("LIST;1", p.Istek("/index.htm", "grs=gizli7"));
+                Assert.Contains("LIST;1", p.Istek("/index.htm", "grs=gizli%217"));
             }
         }
 

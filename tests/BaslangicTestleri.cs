@@ -8,7 +8,7 @@ namespace MAESTROportal.Tests
     public class BaslangicTestleri
     {
         // Is 1: pencere MAESTROportal.xml'in ayarlari, panel listesi, secili panelin verileri,
-        // erisim logu ve blok listesiyle acilir.
+        // erisim logu ve blok listesiyle acilir; MAESTROportal.xml yoksa (ilk calisma) bos panel listesiyle acilir.
         [Fact]
         public void PencereAyarlarPanelVerilerVeLoglarlaAcilir()
         {
@@ -36,6 +36,11 @@ namespace MAESTROportal.Tests
                     Assert.Equal("1", p.Al<DataGridView>("dgv_LOG").Rows[0].Cells[3].Value);
                     Assert.Equal("10.0.0.9", p.Al<DataGridView>("dgv_BlockList").Rows[0].Cells[0].Value);
                 });
+            }
+            File.Delete(Path.Combine(klasor, "MAESTROportal.xml"));
+            using (Pencere p = new Pencere(klasor, port))
+            {
+                Assert.Equal(0, p.Calistir(() => p.Al<DataGridView>("dgv_PanelListesi").RowCount));
             }
         }
     }

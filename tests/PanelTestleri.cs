@@ -50,16 +50,21 @@ namespace MAESTROportal.Tests
             }
         }
 
-        // Is 3: adi degismeden biten duzenleme PANELDATA dosyasini silmez.
+        // Is 3: adi degismeden biten duzenleme PANELDATA dosyasini silmez; buyuk harfle yazilmamis baska bir
+        // panelin adi da "2" alir, o panelin dosyasi yerinde kalir.
         [Fact]
         public void AdiDegismeyenDuzenlemeDosyayiKorur()
         {
             int port = Pencere.BosPort();
-            string klasor = Pencere.KlasorHazirla(port, "", "KAZAN", Panel("Uc Bir:SICAKLIK"));
+            string klasor = Pencere.KlasorHazirla(port, "", "KAZAN", Panel("Uc Bir:SICAKLIK"), "Pompa", Panel("Uc Bir:DEBI"));
             using (Pencere p = new Pencere(klasor, port))
             {
                 p.Sec("dgv_PanelListesi", 0, "KAZAN");
                 Assert.True(File.Exists(Path.Combine(klasor, "PANELDATA", "KAZAN.xml")));
+                p.Sec("dgv_PanelListesi", 0, "Pompa");
+                Assert.Equal(new[] { "Pompa2", "Pompa" }, Paneller(p));
+                Assert.Contains("DEBI", File.ReadAllText(Path.Combine(klasor, "PANELDATA", "Pompa.xml")));
+                Assert.Contains("SICAKLIK", File.ReadAllText(Path.Combine(klasor, "PANELDATA", "Pompa2.xml")));
             }
         }
 

@@ -192,7 +192,8 @@ namespace MAESTROportal.Tests
         // Is 7'nin dayandigi kurallar, uc yoneticide: FindDateTimeFormat bu sunucularda ne donduruyorsa o
         // (MariaDB dd.MM.yyyy'yi reddeder, yyyy.MM.dd'yi alir: 2; Firebird dd.MM.yyyy'yi alir: 1),
         // RETURNSingleData o bicimle son on dakikanin satirlarini okur, EXCMODE true ilk satiri atar
-        // (GraphMaker gece yarisini asan aralikta dunku tabloyu boyle okur).
+        // (GraphMaker gece yarisini asan aralikta dunku tabloyu boyle okur); okunamayan bir tarih hata verir, yonetici
+        // kilitli kalmaz.
         [Fact]
         public void YoneticilerTarihBiciminiBulurVeEXCMODEIlkSatiriAtar()
         {
@@ -206,11 +207,11 @@ namespace MAESTROportal.Tests
             {
                 Firebird(fb, Tablolar("TIMESTAMP"));
                 m.OpenDatabase("127.0.0.1", "3306", "maestro", "maestro", "5");
-                IlkSatirKurali(2, m.FindDateTimeFormat, (bicim, exc) => m.RETURNSingleData(alt, ust, tablo, 1, bicim, exc));
+                IlkSatirKurali(2, alt, m.FindDateTimeFormat, (a, bicim, exc) => m.RETURNSingleData(a, ust, tablo, 1, bicim, exc));
                 f.OpenDatabase("localhost", "3050", fb, "SYSDBA", "masterkey", "5");
-                IlkSatirKurali(1, f.FindDateTimeFormat, (bicim, exc) => f.RETURNSingleData(alt, ust, tablo, 1, bicim, exc));
+                IlkSatirKurali(1, alt, f.FindDateTimeFormat, (a, bicim, exc) => f.RETURNSingleData(a, ust, tablo, 1, bicim, exc));
                 o.OpenDatabase("127.0.0.1", "3306", ora, "maestro", "maestro");
-                IlkSatirKurali(2, o.FindDateTimeFormat, (bicim, exc) => o.RETURNSingleData(alt, ust, tablo, 1, bicim, exc));
+                IlkSatirKurali(2, alt, o.FindDateTimeFormat, (a, bicim, exc) => o.RETURNSingleData(a, ust, tablo, 1, bicim, exc));
             }
             finally
             {
@@ -232,11 +233,12 @@ namespace MAESTROportal.Tests
             }
         }
 
-        private static void IlkSatirKurali(int beklenenBicim, Func<int> bul, Func<int, bool, DataSet> oku)
+        private static void IlkSatirKurali(int beklenenBicim, string alt, Func<int> bul, Func<string, int, bool, DataSet> oku)
         {
             int bicim = bul();
             Assert.Equal(beklenenBicim, bicim);
-            DataTable hepsi = oku(bicim, false).Tables[0], atilmis = oku(bicim, true).Tables[0];
+            Assert.ThrowsAny<Exception>(() => oku("tarihsiz", bicim, false));
+            DataTable hepsi = oku(alt, bicim, false).Tables[0], atilmis = oku(alt, bicim, true).Tables[0];
             Assert.Equal(8, hepsi.Rows.Count);
             Assert.Equal(7, atilmis.Rows.Count);
             Assert.Equal(Convert.ToDouble(hepsi.Rows[1][0]), Convert.ToDouble(atilmis.Rows[0][0]));

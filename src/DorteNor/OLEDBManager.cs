@@ -378,11 +378,11 @@ namespace MAESTROportal
 
         public DataSet RETURNSingleData(string tarihbottom, string tarihtop, string tablename, int datarow, int datetimeformat, bool EXCMODE)
         {
+            tarihbottom = TarihCorrector(tarihbottom, datetimeformat);
+            tarihtop = TarihCorrector(tarihtop, datetimeformat);
             if (LOCKER_DBA_OLEDB.WaitOne(10000, false))
             {
                 DataSet commandresult = new DataSet();
-                tarihbottom = TarihCorrector(tarihbottom, datetimeformat);
-                tarihtop = TarihCorrector(tarihtop, datetimeformat);
                 string query = "Select DEGER" + datarow.ToString() + ",TARIH From " + tablename + " where TARIH BETWEEN '" + SqlText(tarihbottom) + "' AND '" + SqlText(tarihtop) + "' ORDER BY TARIH";
 
                 if (!ExecuteDataTableFill(query, ref commandresult))
@@ -402,11 +402,11 @@ namespace MAESTROportal
 
         public DataSet RETURNSingleData(string tarihbottom, string tarihtop, string tablename, int datarow, int datarow2, int datetimeformat, bool EXCMODE)
         {
+            tarihbottom = TarihCorrector(tarihbottom, datetimeformat);
+            tarihtop = TarihCorrector(tarihtop, datetimeformat);
             if (LOCKER_DBA_OLEDB.WaitOne(10000, false))
             {
                 DataSet commandresult = new DataSet();
-                tarihbottom = TarihCorrector(tarihbottom, datetimeformat);
-                tarihtop = TarihCorrector(tarihtop, datetimeformat);
                 string query = "Select DEGER" + datarow.ToString() + ",DEGER" + datarow2.ToString() + ",TARIH From " + tablename + " where TARIH BETWEEN '" + SqlText(tarihbottom) + "' AND '" + SqlText(tarihtop) + "' ORDER BY TARIH";
 
                 if (!ExecuteDataTableFill(query, ref commandresult))

@@ -130,7 +130,7 @@ namespace MAESTROportal
         public static void MoveWithReplace(string sourceFileName, string destFileName)
         {
             if (sourceFileName == destFileName) return; // ad degismedi: dosya yerinde kalir
-            if (File.Exists(destFileName))
+            if (File.Exists(destFileName) && !String.Equals(sourceFileName, destFileName, StringComparison.OrdinalIgnoreCase)) // yalniz harf buyuklugu degisen ad: buyuk kucuk harf ayirmayan diskte hedef kaynagin kendisidir, silinmez
             {
                 File.Delete(destFileName);
             }
@@ -225,7 +225,7 @@ namespace MAESTROportal
                 ayniIsimVar = false;
                 for (int i = 0; i < dgv_PanelListesi.RowCount; i++)
                 {
-                    if (dgv_PanelListesi.Rows[i].Cells[0].Value.ToString().ToUpper() == ENTEREDPANELNAME && i != e.RowIndex)
+                    if (dgv_PanelListesi.Rows[i].Cells[0].Value.ToString().ToUpper() == ENTEREDPANELNAME.ToUpper() && i != e.RowIndex)
                     {
                         ENTEREDPANELNAME = ENTEREDPANELNAME + "2";
                         dgv_PanelListesi.Rows[e.RowIndex].Cells[0].Value = ENTEREDPANELNAME;
@@ -490,7 +490,7 @@ namespace MAESTROportal
                 ayniIsimVar = false;
                 for (int i = 0; i < dgv_PanelListesi.RowCount; i++)
                 {
-                    if (dgv_PanelListesi.Rows[i].Cells[0].Value.ToString().ToUpper() == ENTEREDPANELNAME && i != e.RowIndex)
+                    if (dgv_PanelListesi.Rows[i].Cells[0].Value.ToString().ToUpper() == ENTEREDPANELNAME.ToUpper() && i != e.RowIndex)
                     {
                         ENTEREDPANELNAME = ENTEREDPANELNAME + "2";
                         dgv_PanelListesi.Rows[e.RowIndex].Cells[0].Value = ENTEREDPANELNAME;

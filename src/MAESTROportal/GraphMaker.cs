@@ -827,7 +827,7 @@ namespace MAESTROportal
             newday = string.Format("{0:00}", dt.Day);
             newsdateextension = newday + newmonth + newyear;
 
-            return anapanel1.tb_LOGBASE.Text + "\\OLEDB\\" + newyear + "\\" + newmonth + "\\" + newday + "\\" + anapanel1.tb_dbName1.Text;
+            return anapanel1.tb_LOGBASE.Text + "\\OLEDB\\" + newyear + "\\" + newmonth + "\\" + newday + "\\" + anapanel1.tb_dbName2.Text;
 
         }
         private string ReturnFBFileName(DateTime dt)

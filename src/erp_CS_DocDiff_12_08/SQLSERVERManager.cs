@@ -443,11 +443,11 @@ namespace MAESTROportal
         }
         public DataSet RETURNSingleData(string tarihbottom, string tarihtop, string tablename, int datarow, int datetimeformat, bool EXCMODE)
         {
+            tarihbottom = TarihCorrector(tarihbottom, datetimeformat);
+            tarihtop = TarihCorrector(tarihtop, datetimeformat);
             if (LOCKER_DBA_SQLSERVER.WaitOne(10000, false))
             {
                 DataSet ds = new DataSet();
-                tarihbottom = TarihCorrector(tarihbottom, datetimeformat);
-                tarihtop = TarihCorrector(tarihtop, datetimeformat);
                 string strSql = "Select DEGER" + datarow.ToString() + ",TARIH From " + QuoteName(tablename) + " where TARIH BETWEEN "
                     + "@tarihbottom AND @tarihtop ORDER BY TARIH";
                 SqlParameter[] parameters = new SqlParameter[] { new SqlParameter("@tarihbottom", tarihbottom ?? ""), new SqlParameter("@tarihtop", tarihtop ?? "") };
@@ -469,11 +469,11 @@ namespace MAESTROportal
         }
         public DataSet RETURNSingleData(string tarihbottom, string tarihtop, string tablename, int datarow,int datarow2, int datetimeformat, bool EXCMODE)
         {
+            tarihbottom = TarihCorrector(tarihbottom, datetimeformat);
+            tarihtop = TarihCorrector(tarihtop, datetimeformat);
             if (LOCKER_DBA_SQLSERVER.WaitOne(10000, false))
             {
                 DataSet ds = new DataSet();
-                tarihbottom = TarihCorrector(tarihbottom, datetimeformat);
-                tarihtop = TarihCorrector(tarihtop, datetimeformat);
                 string strSql = "Select DEGER" + datarow.ToString() + ",DEGER" + datarow2.ToString() + ",TARIH From " + QuoteName(tablename) + " where TARIH BETWEEN "
                     + "@tarihbottom AND @tarihtop ORDER BY TARIH";
                 SqlParameter[] parameters = new SqlParameter[] { new SqlParameter("@tarihbottom", tarihbottom ?? ""), new SqlParameter("@tarihtop", tarihtop ?? "") };

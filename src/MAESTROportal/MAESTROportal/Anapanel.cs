@@ -551,53 +551,53 @@ namespace MAESTROportal
                         bt_GotoHTTP.Enabled = false;
                     }
                 }
-            }
 
-            int rows;
-            rows = Convert.ToInt16(_SelectedPanel[0].InnerText) - 1;
-            this.dgv_PanelListesi.Rows.Clear();
-            for (int i = 0; i < _PanelName.Count; i++)
-            {
-                if (_PanelName[i].InnerText != null && _PanelName[i].InnerText != "")
+                int rows;
+                rows = Convert.ToInt16(_SelectedPanel[0].InnerText) - 1;
+                this.dgv_PanelListesi.Rows.Clear();
+                for (int i = 0; i < _PanelName.Count; i++)
                 {
-                    string[] rowstring = { _PanelName[i].InnerText };
-                    dgv_PanelListesi.Rows.Add(rowstring);
-                    this.cb_Panel.Items.Add(_PanelName[i].InnerText);
+                    if (_PanelName[i].InnerText != null && _PanelName[i].InnerText != "")
+                    {
+                        string[] rowstring = { _PanelName[i].InnerText };
+                        dgv_PanelListesi.Rows.Add(rowstring);
+                        this.cb_Panel.Items.Add(_PanelName[i].InnerText);
+                    }
                 }
-            }
 
-            this.dgv_PanelListesi.Sort(this.dgv_PanelListesi.Columns["PanelAdi"], ListSortDirection.Ascending);
-            // SelectedPanel dosyadaki siradir: cb_Panel siralanan listeye gore yeniden dolar, ayni adli panel secilir
-            string secilipanel = ((rows >= 0) && (rows < cb_Panel.Items.Count)) ? cb_Panel.Items[rows].ToString() : "";
-            CBITEMSRESET();
-            if (cb_Panel.Items.Contains(secilipanel)) rows = cb_Panel.Items.IndexOf(secilipanel);
+                this.dgv_PanelListesi.Sort(this.dgv_PanelListesi.Columns["PanelAdi"], ListSortDirection.Ascending);
+                // SelectedPanel dosyadaki siradir: cb_Panel siralanan listeye gore yeniden dolar, ayni adli panel secilir
+                string secilipanel = ((rows >= 0) && (rows < cb_Panel.Items.Count)) ? cb_Panel.Items[rows].ToString() : "";
+                CBITEMSRESET();
+                if (cb_Panel.Items.Contains(secilipanel)) rows = cb_Panel.Items.IndexOf(secilipanel);
 
-            if (rows > (dgv_PanelListesi.RowCount - 1)) rows = dgv_PanelListesi.RowCount - 1;
-            if ((rows < 0) && (dgv_PanelListesi.RowCount > 0)) rows = 0;
+                if (rows > (dgv_PanelListesi.RowCount - 1)) rows = dgv_PanelListesi.RowCount - 1;
+                if ((rows < 0) && (dgv_PanelListesi.RowCount > 0)) rows = 0;
 
-            SELECTEDPANEL = -1;
-            ACTIVEID = -1;
-            LOADNEWPANEL(rows);
-            try
-            {
-                this.dgv_PanelListesi.Rows[rows].Cells[0].Selected = true;
-            }
-            catch
-            {
-                dgv_PanelListesi.Rows[0].Cells[0].Selected = true;
-            }
-            try
-            {
-                cb_Panel.SelectedIndex = rows;
-            }
-            catch
-            {
-                cb_Panel.SelectedIndex = 0;
-            }
+                SELECTEDPANEL = -1;
+                ACTIVEID = -1;
+                LOADNEWPANEL(rows);
+                try
+                {
+                    this.dgv_PanelListesi.Rows[rows].Cells[0].Selected = true;
+                }
+                catch
+                {
+                    dgv_PanelListesi.Rows[0].Cells[0].Selected = true;
+                }
+                try
+                {
+                    cb_Panel.SelectedIndex = rows;
+                }
+                catch
+                {
+                    cb_Panel.SelectedIndex = 0;
+                }
 
-            GDVCOLORSRESET();
-            this.Text = dgv_PanelListesi.Rows[SELECTEDPANEL].Cells["PanelAdi"].Value.ToString() + " MAESTRO portal";
-            ACTIVEPANELNAME = dgv_PanelListesi.Rows[SELECTEDPANEL].Cells["PanelAdi"].Value.ToString();
+                GDVCOLORSRESET();
+                this.Text = dgv_PanelListesi.Rows[SELECTEDPANEL].Cells["PanelAdi"].Value.ToString() + " MAESTRO portal";
+                ACTIVEPANELNAME = dgv_PanelListesi.Rows[SELECTEDPANEL].Cells["PanelAdi"].Value.ToString();
+            }
         }
 
         private void CHECKVENDOR(string VendorInfo)

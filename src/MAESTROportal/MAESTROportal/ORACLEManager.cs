@@ -487,12 +487,11 @@ namespace MAESTROportal
 
         public DataSet RETURNSingleData(string tarihbottom, string tarihtop, string tablename, int datarow, int datetimeformat, bool EXCMODE)
         {
+            tarihbottom = TarihCorrector(tarihbottom, datetimeformat);
+            tarihtop = TarihCorrector(tarihtop, datetimeformat);
             if (LOCKER_DBA_ORACLE.WaitOne(10000, false))
             {
                 DataSet returnDataSet = new DataSet();
-
-                tarihbottom = TarihCorrector(tarihbottom, datetimeformat);
-                tarihtop = TarihCorrector(tarihtop, datetimeformat);
 
 
                 string cmdstr = "Select DEGER" + datarow.ToString() + ",TARIH From " + tablename + " where TARIH BETWEEN '" + SqlText(tarihbottom) + "' AND '" + SqlText(tarihtop) + "' ORDER BY TARIH";
@@ -521,13 +520,12 @@ namespace MAESTROportal
 
         public DataSet RETURNSingleData(string tarihbottom, string tarihtop, string tablename, int datarow, int datarow2, int datetimeformat, bool EXCMODE)
         {
+            tarihbottom = TarihCorrector(tarihbottom, datetimeformat);
+            tarihtop = TarihCorrector(tarihtop, datetimeformat);
             if (LOCKER_DBA_ORACLE.WaitOne(10000, false))
             {
                 DataSet returnDataSet = new DataSet();
 
-
-                tarihbottom = TarihCorrector(tarihbottom, datetimeformat);
-                tarihtop = TarihCorrector(tarihtop, datetimeformat);
 
 
                 string cmdstr = "Select DEGER" + datarow.ToString() + ",DEGER" + datarow2.ToString() + ",TARIH From " + tablename + " where TARIH BETWEEN '" + SqlText(tarihbottom) + "' AND '" + SqlText(tarihtop) + "' ORDER BY TARIH";

@@ -117,10 +117,12 @@ namespace MAESTROportal
                 firstTarget = s.ToLower();
                 cumlateTarget = mystring.ToLower();
 
-                while (cumlateTarget.IndexOf(firstTarget) > -1)
+                int yer = cumlateTarget.IndexOf(firstTarget);
+                while (yer > -1)
                 {
-                    mystring = mystring.Substring(0, cumlateTarget.IndexOf(firstTarget)) + repText + mystring.Substring(cumlateTarget.IndexOf(firstTarget) + firstTarget.Length);
-                    cumlateTarget = cumlateTarget.Replace(firstTarget, repText);
+                    mystring = mystring.Substring(0, yer) + repText + mystring.Substring(yer + firstTarget.Length);
+                    cumlateTarget = cumlateTarget.Substring(0, yer) + repText + cumlateTarget.Substring(yer + firstTarget.Length);
+                    yer = cumlateTarget.IndexOf(firstTarget, yer + repText.Length);
                 }
 
                 return mystring;
@@ -131,10 +133,12 @@ namespace MAESTROportal
                 while (mystring.IndexOf(startsWith) != -1)
                 {
                     int open = mystring.IndexOf(startsWith);
-                    mystring = mystring.Remove(open, mystring.IndexOf(endsWith) - open + endsWith.Length);
-                    if (mystring.IndexOf(endsWith) < mystring.IndexOf(startsWith))
+                    int close = mystring.IndexOf(endsWith, open);
+                    mystring = (close == -1) ? mystring.Remove(open) : mystring.Remove(open, close - open + endsWith.Length);
+                    close = mystring.IndexOf(endsWith, open);
+                    if (close != -1 && close < mystring.IndexOf(startsWith, open))
                     {
-                        mystring = mystring.Remove(open, mystring.IndexOf(endsWith) - endsWith.Length);
+                        mystring = mystring.Remove(open, close - open + endsWith.Length);
                     }
                 }
             }
@@ -198,10 +202,12 @@ namespace MAESTROportal
             string target_1 = oldValue.ToLower();
             string target_2 = mystring.ToLower();
 
-            while (target_2.IndexOf(target_1) > -1)
+            int yer = target_2.IndexOf(target_1);
+            while (yer > -1)
             {
-                mystring = mystring.Substring(0, target_2.IndexOf(target_1)) + newValue + mystring.Substring(target_2.IndexOf(target_1) + target_1.Length);
-                target_2 = target_2.Substring(0, target_2.IndexOf(target_1)) + newValue + target_2.Substring(target_2.IndexOf(target_1) + target_1.Length);
+                mystring = mystring.Substring(0, yer) + newValue + mystring.Substring(yer + target_1.Length);
+                target_2 = target_2.Substring(0, yer) + newValue + target_2.Substring(yer + target_1.Length);
+                yer = target_2.IndexOf(target_1, yer + newValue.Length);
             }
 
             return mystring;

@@ -420,11 +420,11 @@ namespace MAESTROportal
         }
         public DataSet RETURNSingleData(string tarihbottom,string tarihtop,string tablename,int datarow,int datetimeformat,bool EXCMODE)
         {
+            tarihbottom = TarihCorrector(tarihbottom, datetimeformat);
+            tarihtop = TarihCorrector(tarihtop, datetimeformat);
             if (LOCKER_DBA_MYSQL.WaitOne(10000, false) == true)
             {
                 DataSet alinan_data = new DataSet();
-                tarihbottom = TarihCorrector(tarihbottom, datetimeformat);
-                tarihtop = TarihCorrector(tarihtop, datetimeformat);
                 string COMMANDA = "Select DEGER" + datarow.ToString() + ",TARIH From " + tablename + " where TARIH BETWEEN '" + SqlText(tarihbottom) + "' AND '" + SqlText(tarihtop)+"' ORDER BY TARIH";
                
                 if(ExecuteDataTableFill(COMMANDA,ref alinan_data)==false)
@@ -443,11 +443,11 @@ namespace MAESTROportal
         }
         public DataSet RETURNSingleData(string tarihbottom, string tarihtop, string tablename, int datarow,int datarow2, int datetimeformat, bool EXCMODE)
         {
+            tarihbottom = TarihCorrector(tarihbottom, datetimeformat);
+            tarihtop = TarihCorrector(tarihtop, datetimeformat);
             if (LOCKER_DBA_MYSQL.WaitOne(10000, false) == true)
             {
                 DataSet alinan_data = new DataSet();
-                tarihbottom = TarihCorrector(tarihbottom, datetimeformat);
-                tarihtop = TarihCorrector(tarihtop, datetimeformat);
                 string COMMANDA = "Select DEGER" + datarow.ToString() + ",DEGER" + datarow2.ToString()+ ",TARIH From " + tablename + " where TARIH BETWEEN '" + SqlText(tarihbottom) + "' AND '" + SqlText(tarihtop) + "' ORDER BY TARIH";
 
                 if (ExecuteDataTableFill(COMMANDA, ref alinan_data) == false)
