@@ -1,960 +1,736 @@
 using System;
-using System.ComponentModel;
-using System.Windows.Forms;
-using System.Drawing;
-using System.Diagnostics;
-using ZedGraph;
-using System.Xml;
 using System.IO;
-using System.Threading;
-using System.Media;
-using HttpServer;
-
-
+using System.Text;
+using System.Drawing;
+using System.Timers;
+using System.ComponentModel;
+using System.Net.Sockets;
+using System.Net;
+using System.Data;
+using System.Diagnostics;
 using System.Management;
+using System.Windows.Forms;
+using HttpServer;
+using FirebirdSql.Data.FirebirdClient;
+using System.Xml;
+using System.Threading;
+using MAESTROportal;
+using System.IO.Ports;
+
 
 
 namespace MAESTROportal
 {
-	public partial class Anapanel : System.Windows.Forms.Form
-	{
-		void LOADNEWPANEL(Int32 PanelSelectedIndex)
-		{
-			bool panelondb1 = false;
-			bool panelondb2 = false;
-					
+    public partial class Anapanel : Form
+    {
+        public string DETECTEDPANELNAME = "";
+        public string FCMASTERREPORTPATH = "";
+        public string LOGGERREPORTPATH = "";
+        string VendorInfo = ""; string SELECTEDPANELNAME = "";
+        string ETKINPANELADI = "";
+        string CurrentDir = "";
+        public Color[] DGColorTable = new Color[32];
+        int imgcount = 1;
+        string[, ,] VeriDeposu = new string[500, 64, 16];
+        int[] GelenVeriSayisi = new int[500];
+        string ACTIVEPANELNAME = "";
+        string genpass1 = "<GENERAL_PASSWORD>";
+        string PanelDir = "";
+        public Anapanel()
+        {
+            InitializeComponent();
+        }
 
-			encdec1 = new EncDec();
+        [STAThread]
+        static void Main()
+        {
+            Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException, true);
+            SetBackgroundForRunning();
+            Application.Run(new Anapanel());
+        }
 
-			if(SELECTEDPANEL != PanelSelectedIndex)
-			{
-				SELECTEDPANEL = PanelSelectedIndex;
-				ACTIVEPANELNAME = dgv_PanelListesi.Rows[SELECTEDPANEL].Cells["PanelAdi"].Value.ToString();
-                tb_Message.BackColor = Color.White;
-                tb_Message.ForeColor = Color.Black;
-				tb_Message.Text		= ACTIVEPANELNAME+" Verileri Yükleniyor. Lütfen Bekleyiniz!...";
-				tb_Message.Refresh();
-				
-		
-				if(File.Exists(PanelDir+ACTIVEPANELNAME+".xml"))
-				{
-
-					XmlDocument doc = new XmlDocument();
-					doc.Load(PanelDir+ACTIVEPANELNAME+".xml");
-
-					_LOG1On = doc.GetElementsByTagName("LOG1On");
-					_LOG1ArcOn = doc.GetElementsByTagName("LOG1ArcOn");
-
-					_LOG1Type = doc.GetElementsByTagName("LOG1Type");
-					_LOG1Host = doc.GetElementsByTagName("LOG1Host");
-					_LOG1Port = doc.GetElementsByTagName("LOG1Port");
-					_LOG1DBName = doc.GetElementsByTagName("LOG1DBName");
-					_LOG1SID = doc.GetElementsByTagName("LOG1SID");
-					_LOG1ServerTimeOut = doc.GetElementsByTagName("LOG1ServerTimeOut");
-					_LOG1UName = doc.GetElementsByTagName("LOG1UName");
-					_LOG1Password = doc.GetElementsByTagName("LOG1Password");
-
-					_LOG2On = doc.GetElementsByTagName("LOG2On");
-					_LOG2ArcOn = doc.GetElementsByTagName("LOG2ArcOn");
-					_LOG2Type = doc.GetElementsByTagName("LOG2Type");
-					_LOG2Host = doc.GetElementsByTagName("LOG2Host");
-					_LOG2Port = doc.GetElementsByTagName("LOG2Port");
-					_LOG2DBName = doc.GetElementsByTagName("LOG2DBName");
-					_LOG2SID = doc.GetElementsByTagName("LOG2SID");
-					_LOG2ServerTimeOut = doc.GetElementsByTagName("LOG2ServerTimeOut");
-					_LOG2UName = doc.GetElementsByTagName("LOG2UName");
-					_LOG2Password = doc.GetElementsByTagName("LOG2Password");
-
-					_LOG3On = doc.GetElementsByTagName("LOG3On");
-					_LOG3ArcOn = doc.GetElementsByTagName("LOG3ArcOn");
-					_LOG3Type = doc.GetElementsByTagName("LOG3Type");
-					_LOG3Host = doc.GetElementsByTagName("LOG3Host");
-					_LOG3Port = doc.GetElementsByTagName("LOG3Port");
-					_LOG3DBName = doc.GetElementsByTagName("LOG3DBName");
-					_LOG3SID = doc.GetElementsByTagName("LOG3SID");
-					_LOG3ServerTimeOut = doc.GetElementsByTagName("LOG3ServerTimeOut");
-					_LOG3UName = doc.GetElementsByTagName("LOG3UName");
-					_LOG3Password = doc.GetElementsByTagName("LOG3Password");
-
-
-                    if (!panelondb1 && Convert.ToBoolean(_LOG1On[0].InnerText))
-					{
-						if(_LOG1Type[0].InnerText == "ORACLE")
-						{
-							cb_db1.SelectedItem = "ORACLE";
-						}
-						else if(_LOG1Type[0].InnerText == "SQLSERVER")
-						{
-							cb_db1.SelectedItem = "SQLSERVER";
-						}
-						else if(_LOG1Type[0].InnerText == "FIREBIRD")
-						{
-							cb_db1.SelectedItem = "FIREBIRD";
-						}
-						else if(_LOG1Type[0].InnerText == "MYSQL")
-						{
-							cb_db1.SelectedItem = "MYSQL";
-						}
-						else if(_LOG1Type[0].InnerText == "OLEDB CSV")
-						{
-							cb_db1.SelectedItem = "OLEDB CSV";
-						}
-
-
-						tb_host1.Text		= _LOG1Host[0].InnerText;
-						tb_port1.Text		= _LOG1Port[0].InnerText;
-						tb_dbName1.Text		= _LOG1DBName[0].InnerText;
-						tb_sid1.Text		= _LOG1SID[0].InnerText;
-						tb_timeout1.Text	= _LOG1ServerTimeOut[0].InnerText;
-						if(_LOG1UName[0].InnerText == "")
-						{
-							tb_user1.Text		= "";
-						}
-						else
-						{
-							tb_user1.Text		= encdec1.Decrypt(_LOG1UName[0].InnerText,genpass1);
-						}
-
-						if(_LOG1Password[0].InnerText == "")
-						{
-							tb_password1.Text	= "";
-						}
-						else
-						{
-							tb_password1.Text	= encdec1.Decrypt(_LOG1Password[0].InnerText,genpass1);
-						}
-
-                        panelondb1 = true;
-					}
-
-
-                    if (!panelondb2 && Convert.ToBoolean(_LOG1ArcOn[0].InnerText))
-					{
-
-						if(_LOG1Type[0].InnerText == "ORACLE")
-						{
-							cb_db2.SelectedItem = "ORACLE";
-						}
-						else if(_LOG1Type[0].InnerText == "SQLSERVER")
-						{
-							cb_db2.SelectedItem = "SQLSERVER";
-						}
-						else if(_LOG1Type[0].InnerText == "FIREBIRD")
-						{
-							cb_db2.SelectedItem = "FIREBIRD";
-						}
-						else if(_LOG1Type[0].InnerText == "MYSQL")
-						{
-							cb_db2.SelectedItem = "MYSQL";
-						}
-						else if(_LOG1Type[0].InnerText == "OLEDB CSV")
-						{
-							cb_db2.SelectedItem = "OLEDB CSV";
-						}
-
-						tb_host2.Text		= _LOG1Host[0].InnerText;
-						tb_port2.Text		= _LOG1Port[0].InnerText;
-						tb_dbName2.Text		= _LOG1DBName[0].InnerText;
-						tb_sid2.Text		= _LOG1SID[0].InnerText;
-						tb_timeout2.Text	= _LOG1ServerTimeOut[0].InnerText;
-						if(_LOG1UName[0].InnerText == "")
-						{
-							tb_user2.Text		= "";
-						}
-						else
-						{
-							tb_user2.Text		= encdec1.Decrypt(_LOG1UName[0].InnerText,genpass1);
-						}
-
-						if(_LOG1Password[0].InnerText == "")
-						{
-							tb_password2.Text	= "";
-						}
-						else
-						{
-							tb_password2.Text	= encdec1.Decrypt(_LOG1Password[0].InnerText,genpass1);
-						}
-
-                        panelondb2 = true;
-					}
-
-                    if (!panelondb1 && Convert.ToBoolean(_LOG2On[0].InnerText))
-					{
-						if(_LOG2Type[0].InnerText == "ORACLE")
-						{
-							cb_db1.SelectedItem = "ORACLE";
-						}
-						else if(_LOG2Type[0].InnerText == "SQLSERVER")
-						{
-							cb_db1.SelectedItem = "SQLSERVER";
-						}
-						else if(_LOG2Type[0].InnerText == "FIREBIRD")
-						{
-							cb_db1.SelectedItem = "FIREBIRD";
-						}
-						else if(_LOG2Type[0].InnerText == "MYSQL")
-						{
-							cb_db1.SelectedItem = "MYSQL";
-						}
-						else if(_LOG2Type[0].InnerText == "OLEDB CSV")
-						{
-							cb_db1.SelectedItem = "OLEDB CSV";
-						}
-
-						tb_host1.Text		= _LOG2Host[0].InnerText;
-						tb_port1.Text		= _LOG2Port[0].InnerText;
-						tb_dbName1.Text		= _LOG2DBName[0].InnerText;
-						tb_sid1.Text		= _LOG2SID[0].InnerText;
-						tb_timeout1.Text	= _LOG2ServerTimeOut[0].InnerText;
-						if(_LOG2UName[0].InnerText == "")
-						{
-							tb_user1.Text		= "";
-						}
-						else
-						{
-							tb_user1.Text		= encdec1.Decrypt(_LOG2UName[0].InnerText,genpass1);
-						}
-
-						if(_LOG2Password[0].InnerText == "")
-						{
-							tb_password1.Text	= "";
-						}
-						else
-						{
-							tb_password1.Text	= encdec1.Decrypt(_LOG2Password[0].InnerText,genpass1);
-						}
-
-                        panelondb1 = true;
-					}
-
-
-                    if (!panelondb2 && Convert.ToBoolean(_LOG2ArcOn[0].InnerText))
-					{
-
-						if(_LOG2Type[0].InnerText == "ORACLE")
-						{
-							cb_db2.SelectedItem = "ORACLE";
-						}
-						else if(_LOG2Type[0].InnerText == "SQLSERVER")
-						{
-							cb_db2.SelectedItem = "SQLSERVER";
-						}
-						else if(_LOG2Type[0].InnerText == "FIREBIRD")
-						{
-							cb_db2.SelectedItem = "FIREBIRD";
-						}
-						else if(_LOG2Type[0].InnerText == "MYSQL")
-						{
-							cb_db2.SelectedItem = "MYSQL";
-						}
-						else if(_LOG2Type[0].InnerText == "OLEDB CSV")
-						{
-							cb_db2.SelectedItem = "OLEDB CSV";
-						}
-						
-						tb_host2.Text		= _LOG2Host[0].InnerText;
-						tb_port2.Text		= _LOG2Port[0].InnerText;
-						tb_dbName2.Text		= _LOG2DBName[0].InnerText;
-						tb_sid2.Text		= _LOG2SID[0].InnerText;
-						tb_timeout2.Text	= _LOG2ServerTimeOut[0].InnerText;
-						if(_LOG2UName[0].InnerText == "")
-						{
-							tb_user2.Text		= "";
-						}
-						else
-						{
-							tb_user2.Text		= encdec1.Decrypt(_LOG2UName[0].InnerText,genpass1);
-						}
-
-						if(_LOG2Password[0].InnerText == "")
-						{
-							tb_password2.Text	= "";
-						}
-						else
-						{
-							tb_password2.Text	= encdec1.Decrypt(_LOG2Password[0].InnerText,genpass1);
-						}
-
-                        panelondb2 = true;
-					}
-                    
-
-                    if (!panelondb1 && Convert.ToBoolean(_LOG3On[0].InnerText))
-					{
-
-						if(_LOG3Type[0].InnerText == "ORACLE")
-						{
-							cb_db1.SelectedItem = "ORACLE";
-						}
-						else if(_LOG3Type[0].InnerText == "SQLSERVER")
-						{
-							cb_db1.SelectedItem = "SQLSERVER";
-						}
-						else if(_LOG3Type[0].InnerText == "FIREBIRD")
-						{
-							cb_db1.SelectedItem = "FIREBIRD";
-						}
-						else if(_LOG3Type[0].InnerText == "MYSQL")
-						{
-							cb_db1.SelectedItem = "MYSQL";
-						}
-						else if(_LOG3Type[0].InnerText == "OLEDB CSV")
-						{
-							cb_db1.SelectedItem = "OLEDB CSV";
-						}
-
-						tb_host1.Text		= _LOG3Host[0].InnerText;
-						tb_port1.Text		= _LOG3Port[0].InnerText;
-						tb_dbName1.Text		= _LOG3DBName[0].InnerText;
-						tb_sid1.Text		= _LOG3SID[0].InnerText;
-						tb_timeout1.Text	= _LOG3ServerTimeOut[0].InnerText;
-						if(_LOG3UName[0].InnerText == "")
-						{
-							tb_user1.Text		= "";
-						}
-						else
-						{
-							tb_user1.Text		= encdec1.Decrypt(_LOG3UName[0].InnerText,genpass1);
-						}
-
-						if(_LOG3Password[0].InnerText == "")
-						{
-							tb_password1.Text	= "";
-						}
-						else
-						{
-							tb_password1.Text	= encdec1.Decrypt(_LOG3Password[0].InnerText,genpass1);
-						}
-
-                        panelondb1 = true;
-					}
-
-
-                    if (!panelondb2 && Convert.ToBoolean(_LOG3ArcOn[0].InnerText))
-					{
-
-						if(_LOG3Type[0].InnerText == "ORACLE")
-						{
-							cb_db2.SelectedItem = "ORACLE";
-						}
-						else if(_LOG3Type[0].InnerText == "SQLSERVER")
-						{
-							cb_db2.SelectedItem = "SQLSERVER";
-						}
-						else if(_LOG3Type[0].InnerText == "FIREBIRD")
-						{
-							cb_db2.SelectedItem = "FIREBIRD";
-						}
-						else if(_LOG3Type[0].InnerText == "MYSQL")
-						{
-							cb_db2.SelectedItem = "MYSQL";
-						}
-						else if(_LOG3Type[0].InnerText == "OLEDB CSV")
-						{
-							cb_db2.SelectedItem = "OLEDB CSV";
-						}
-						
-						tb_host2.Text		= _LOG3Host[0].InnerText;
-						tb_port2.Text		= _LOG3Port[0].InnerText;
-						tb_dbName2.Text		= _LOG3DBName[0].InnerText;
-						tb_sid2.Text		= _LOG3SID[0].InnerText;
-						tb_timeout2.Text	= _LOG3ServerTimeOut[0].InnerText;
-						if(_LOG3UName[0].InnerText == "")
-						{
-							tb_user2.Text		= "";
-						}
-						else
-						{
-							tb_user2.Text		= encdec1.Decrypt(_LOG3UName[0].InnerText,genpass1);
-						}
-
-						if(_LOG3Password[0].InnerText == "")
-						{
-							tb_password2.Text	= "";
-						}
-						else
-						{
-							tb_password2.Text	= encdec1.Decrypt(_LOG3Password[0].InnerText,genpass1);
-						}
-
-                        panelondb2 = true;
-					}
-
-                    if (!panelondb1)
+        public static void SetBackgroundForRunning()
+        {
+            Process currentProcess = Process.GetCurrentProcess();
+            //ayni işlemin var olup olmadigini bul
+            Process[] processes = Process.GetProcessesByName("MAESTROportal");//calisan bu adlı process sayısını bul!.
+            //eğer varsa eskiyi sonlandır
+            if (processes.Length > 1)
+            {
+                for (int i = 0; i < processes.Length; i++)
+                {
+                    if (currentProcess.Id != processes[i].Id)
                     {
-                        cb_db1.SelectedItem = "FIREBIRD";
-                        tb_host1.Text = "localhost";
-                        tb_port1.Text = "3050";
-                        tb_dbName1.Text = "logdb";
-                        tb_sid1.Text = "DataLogger";
-                        tb_timeout1.Text = "150";
-                        tb_user1.Text = "sysdba";
-                        tb_password1.Text = "masterkey";
-
-                        panelondb1 = true;
+                        processes[i].Kill();//işlemi sonlandır
                     }
+                }
+            }
+        }
 
-                    if (!panelondb2)
+        public string[] ReturnDrives()
+        {
+            //var olan tüm diskleri almak için kullanılır
+            string[] drives = System.Environment.GetLogicalDrives();
+            return drives;
+        }
+
+        private void LBMESSAGE(string MessageText)
+        {
+            if (lb_CommLog.Items.Count > 500) lb_CommLog.Items.Clear();
+            DateTime zaman = DateTime.Now;
+            string zamanstr = zaman.ToString();
+            lb_CommLog.Items.Insert(0, zamanstr + ": " + MessageText);
+
+        }
+
+        protected void Goster_Click(object sender, EventArgs e)
+        {
+            Visible = true;
+            this.notifyIcon1.Visible = false;
+            this.Refresh();
+        }
+
+        private void Anapanel_Load(object sender, EventArgs e)
+        {
+            CurrentDir = System.Environment.CurrentDirectory.ToString();
+            AnapanelInstance.AnapanelInstanceSet = this;
+            LBMESSAGE("Program Başladı..");
+            DGColorTable[0] = Color.PapayaWhip;
+            DGColorTable[1] = Color.LightCyan;
+            DGColorTable[2] = Color.Beige;
+            DGColorTable[3] = Color.Honeydew;
+            DGColorTable[4] = Color.MistyRose;
+            DGColorTable[5] = Color.Lavender;
+            DGColorTable[6] = Color.GhostWhite;
+            DGColorTable[7] = Color.SeaShell;
+            DGColorTable[8] = Color.Bisque;
+            DGColorTable[9] = Color.Cornsilk;
+            DGColorTable[10] = Color.Ivory;
+            DGColorTable[11] = Color.PaleGreen;
+            DGColorTable[12] = Color.PaleTurquoise;
+            DGColorTable[13] = Color.LavenderBlush;
+            DGColorTable[14] = Color.Snow;
+            DGColorTable[15] = Color.PeachPuff;
+            DGColorTable[16] = Color.PaleGoldenrod;
+            DGColorTable[17] = Color.MintCream;
+            DGColorTable[18] = Color.LightBlue;
+            DGColorTable[19] = Color.Thistle;
+            DGColorTable[20] = Color.AntiqueWhite;
+            DGColorTable[21] = Color.LightPink;
+            DGColorTable[22] = Color.SandyBrown;
+            DGColorTable[23] = Color.Gold;
+            DGColorTable[24] = Color.GreenYellow;
+            DGColorTable[25] = Color.Plum;
+            DGColorTable[26] = Color.LightGoldenrodYellow;
+            DGColorTable[27] = Color.SkyBlue;
+            DGColorTable[28] = Color.Wheat;
+            DGColorTable[29] = Color.SpringGreen;
+            DGColorTable[30] = Color.NavajoWhite;
+            DGColorTable[31] = Color.PowderBlue;
+            notifyIcon1.Visible = false;
+            contextMenu1.MenuItems.Add(0, new System.Windows.Forms.MenuItem("Göster", new System.EventHandler(Goster_Click)));
+            notifyIcon1.ContextMenu = contextMenu1;
+            dslive = new DataSet();
+
+            typeof(DataGridView).InvokeMember("DoubleBuffered", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.SetProperty | System.Reflection.BindingFlags.Instance, null, dgv_VeriView, new object[] { true });//reflection özelliğini kullanarak bu gridinin doublebuffer özelliğini aktif etmeye çalışıyoruz
+            typeof(DataGridView).InvokeMember("DoubleBuffered", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.SetProperty | System.Reflection.BindingFlags.Instance, null, dgv_PanelListesi, new object[] { true });//reflection özelliğini kullanarak bu gridinin doublebuffer özelliğini aktif etmeye çalışıyoruz
+            typeof(DataGridView).InvokeMember("DoubleBuffered", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.SetProperty | System.Reflection.BindingFlags.Instance, null, dgv_LOG, new object[] { true });//reflection özelliğini kullanarak bu gridinin doublebuffer özelliğini aktif etmeye çalışıyoruz
+            typeof(DataGridView).InvokeMember("DoubleBuffered", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.SetProperty | System.Reflection.BindingFlags.Instance, null, dgv_BlockList, new object[] { true });//reflection özelliğini kullanarak bu gridinin doublebuffer özelliğini aktif etmeye çalışıyoruz
+            dgv_VeriView.RowHeadersVisible = false;
+            dgv_PanelListesi.RowHeadersVisible = false;
+            dgv_LOG.RowHeadersVisible = false;
+            dgv_BlockList.RowHeadersVisible = false;
+            // Mono'da InvokeRequired, tutamaci (handle) henuz olusmamis kontrol icin false doner: web sunucusunun
+            // kendi is parcacigindan Invoke ile yazdigi Log sekmesi tablolarinin tutamaclari burada olusturulur.
+            IntPtr tutamac = dgv_LOG.Handle;
+            tutamac = dgv_BlockList.Handle;
+            timer2.Interval = 150;
+            timer3.Interval = 700;
+            timer3.Start();
+            PanelDir = CurrentDir + "\\PANELDATA\\";
+            DirectoryInfo di = new DirectoryInfo(PanelDir);
+            di.CreateDirectory();
+            try
+            {
+                int rnk;
+                this.currentipsettings = RETURNIPSETTINGS(out rnk);
+                for (int i = 0; i < rnk; i++) tb_IP.Items.Add(currentipsettings[i, 0]);
+                tb_IP.SelectedIndex = 0;
+                tb_AgMaskesi.Text = this.currentipsettings[0, 1];
+                tb_VarsayilanAgGecidi.Text = this.currentipsettings[0, 2];
+            }
+            catch
+            {
+                tb_IP.Text = "127.0.0.1";
+                tb_AgMaskesi.Text = "255.255.255.0";
+                tb_VarsayilanAgGecidi.Text = "0.0.0.0";
+            }
+
+            READ_GENERAL_XML();
+            LOADLOG();
+
+            String dosyayolu;
+
+            dosyayolu = "Program Files\\ZallaVio\\MAESTROfcmaster\\fcmasterstatusreport.txt";
+            String dosyayolu2;
+            dosyayolu2 = "Program Files\\ZallaVio\\MAESTROlogger\\loggerstatusreport.txt";
+            try
+            {
+                DriveInfo[] driveInfos = DriveInfo.GetDrives();
+                foreach (DriveInfo dInfo in driveInfos)
+                {
+                    try
                     {
-                        cb_db2.SelectedItem = "FIREBIRD";
-                        tb_host2.Text = "localhost";
-                        tb_port2.Text = "3050";
-                        tb_dbName2.Text = "logdb";
-                        tb_sid2.Text = "DataLogger";
-                        tb_timeout2.Text = "150";
-                        tb_user2.Text = "sysdba";
-                        tb_password2.Text = "masterkey";
+                        if ((dInfo.IsReady == true) && (dInfo.DriveType == DriveType.Fixed) && (dInfo.DriveType != DriveType.CDRom) && ((dInfo.Name.ToString().ToLower() != "a:\\") && (dInfo.Name.ToString().ToLower() != "b:\\")))
+                        {
+                            String sistempath = dInfo.Name.ToString() + dosyayolu;
+                            if ((System.IO.File.Exists(sistempath) == true)&&(!FCMASTERREPORTEXISTS))
+                            {
+                                FCMASTERREPORTEXISTS = true;
+                                FCMASTERREPORTPATH = sistempath;
+                            }
+                            sistempath = dInfo.Name.ToString() + dosyayolu2;
+                            if ((System.IO.File.Exists(sistempath) == true) && (!LOGGERREPORTEXISTS))
+                            {
+                                LOGGERREPORTEXISTS = true;
+                                LOGGERREPORTPATH = sistempath;
 
-                        panelondb2 = true;
+                            }
+                        }
                     }
-
-																							
-					_LOGBASE = doc.GetElementsByTagName("LOGBASE");					
-					tb_LOGBASE.Text			= _LOGBASE[0].InnerText;
-
-					_CSVMode = doc.GetElementsByTagName("CSVMode");
-					cb_CSVMode.Checked		= Convert.ToBoolean(_CSVMode[0].InnerText);
-
-					_DBTekTablo = doc.GetElementsByTagName("DBTekTablo");
-					cb_DBTekTablo.Checked	= Convert.ToBoolean(_DBTekTablo[0].InnerText);
-
-					_UcAdi = doc.GetElementsByTagName("UcName");
-					numberofthreads	= _UcAdi.Count;
-					_VeriSayisi = doc.GetElementsByTagName("VeriSayisi");
-
-					if(numberofthreads >0)
-					{
-						DETECTEDPANELNAME	= MAKEAUTONAME(_UcAdi[0].InnerText);
-					}
-
-
-					ucnames	= new string[_UcAdi.Count];
-					for(int i=0; i<_UcAdi.Count; i++)
-					{
-						ucnames[i]	= _UcAdi[i].InnerText;
-					}
-
-
-					_NumberOfData = doc.GetElementsByTagName("VeriSayisi");
-					_Veri		  = doc.GetElementsByTagName("Veri");
-
-					Int32 Toplam	= 0;
-					dgv_VeriView.Rows.Clear();
-					for(int j=1;j<numberofthreads+1;j++)
-					{
-						GelenVeriSayisi[j-1] =  Convert.ToInt32(_NumberOfData[j-1].InnerText);
-						for(int i=1;i<GelenVeriSayisi[j-1]+1;i++)
-						{
-											
-							string serixgel = _Veri[Toplam+i-1].InnerText.ToString();
-							string[] stringSeparators = new string[] {"|"};
-							string[] splitdat = serixgel.Split(stringSeparators, StringSplitOptions.None);
-							for (int y=1;y<17;y++)
-							{
-
-								try
-								{
-									VeriDeposu[j-1,i-1,y-1] = splitdat[y-1];
-								}
-								catch 
-								{
-									VeriDeposu[j-1,i-1,y-1] = "-999";
-								}
-
-							}
-							string[] data = new String[] { j.ToString(), VeriDeposu[j-1,i-1,5], VeriDeposu[j-1,i-1,0], VeriDeposu[j-1,i-1,3]};
-							dgv_VeriView.Rows.Add(data);
-
-							for(int k = 0;k<dgv_VeriView.ColumnCount;k++)
-							{
-								dgv_VeriView.Rows[dgv_VeriView.RowCount-1].Cells[k].Style.BackColor = DGColorTable[j-1];
-							}
-
-						}
-						Toplam = Toplam+	GelenVeriSayisi[j-1];
-					}
-
-
-					tb_Message.Text		= ACTIVEPANELNAME+" Verileri Başarıyla Yüklendi...";
-					tb_Message.Refresh();
-
-				}
-				else 
-				{
-					tb_Message.Text		= ACTIVEPANELNAME+" Verileri Yükleme Hatası...";
-					tb_Message.Refresh();
-
-					try
-					{
-						AKTARCURRENTSET();
-					}
-					catch
-					{
-						DialogResult myResult;
-						myResult			= MessageBox.Show(ACTIVEPANELNAME+".xml Dosyası Eksik. Paneller Otomatik Olarak Belirlensin mi?..", "MAESTRO datapanel", MessageBoxButtons.YesNo);
-				
-						if (myResult == DialogResult.Yes)
-						{
-							AUTOLOADPANELS();
-						}
-						else
-						{
-							ACTIVEID	= SELECTEDPANEL;
-							MessageBox.Show(ACTIVEPANELNAME+".xml dosyası eksik!..", "MAESTRO datapanel", MessageBoxButtons.OK);
-						}
-					}
-
-
-				}
-			}
-		}
-
-		String MAKEAUTONAME(string InpLongName)
-		{
-			string symbolname = InpLongName;
-			string[] stringSeparators = new string[] {" "};
-			string[] splitdat = symbolname.Split(stringSeparators, StringSplitOptions.None);
-
-			symbolname	= splitdat[0];
-
-			symbolname = symbolname.Replace("ı", "i");
-			symbolname = symbolname.Replace("ğ", "g"); 
-			symbolname = symbolname.Replace("Ğ", "G");
-			symbolname = symbolname.Replace("ç", "c"); 
-			symbolname = symbolname.Replace("Ç", "C");
-			symbolname = symbolname.Replace("ş", "s"); 
-			symbolname = symbolname.Replace("Ş", "S");
-			symbolname = symbolname.Replace("ü", "u"); 
-			symbolname = symbolname.Replace("Ü", "U");
-			symbolname = symbolname.Replace("ö", "o"); 
-			symbolname = symbolname.Replace("Ö", "O");
-
-			symbolname	= symbolname.ToUpper();
-
-			while(true)
-			{
-				for(int i=0;i<dgv_PanelListesi.RowCount;i++)
-				{
-					if(dgv_PanelListesi.Rows[i].Cells[0].Value.ToString().ToUpper()	== symbolname)
-					{
-						symbolname = symbolname+"2";
-						i = -1;
-						continue;
-					}
-				}
-				break;
-			}
-			return symbolname;
-		}
-
-		void LOADINITFILE()
-		{
-
-			if(File.Exists("MAESTROportal.xml"))
-			{
-				XmlDocument doc = new XmlDocument();
-				doc.Load("MAESTROportal.xml");
-								
-				_SelectedPanel		= doc.GetElementsByTagName("SelectedPanel");
-
-				try
-				{
-					_PanelName			= doc.GetElementsByTagName("PanelName");
-				}
-				catch
-				{
-				}
-
-
-				try
-				{
-					_AutoStart			= doc.GetElementsByTagName("AutoStart");
-				}
-				catch
-				{
-				}
-
-				WEBPASSWORDOKU(doc);
-																								
-				doc = null;	
-
-				Int32 EditSelectedPanel		=  Convert.ToInt16(_SelectedPanel[0].InnerText)-1;
-												
-
-				dgv_PanelListesi.Rows.Clear();
-				for(int i=0;i<_PanelName.Count;i++)
-				{
-					if(_PanelName[i].InnerText != null && _PanelName[i].InnerText != "")
-					{
-						string[] data = new String[] {_PanelName[i].InnerText };
-						dgv_PanelListesi.Rows.Add(data);	
-						cb_Panel.Items.Add(_PanelName[i].InnerText);					
-					}
-				}
-				dgv_PanelListesi.Sort(dgv_PanelListesi.Columns["PanelAdi"], ListSortDirection.Ascending);
-
-
-
-				if(EditSelectedPanel > dgv_PanelListesi.RowCount-1)
-				{
-					EditSelectedPanel	= dgv_PanelListesi.RowCount-1;
-				}
-
-				if(EditSelectedPanel < 0 && dgv_PanelListesi.RowCount > 0)
-				{
-					EditSelectedPanel			= 0;
-				}
-
-				SELECTEDPANEL			= -1;
-				ACTIVEID				= -1;
-				LOADNEWPANEL(EditSelectedPanel);
-
-
-				try
-				{
-					dgv_PanelListesi.Rows[EditSelectedPanel].Cells[0].Selected	= true;
-				}
-				catch
-				{
-					dgv_PanelListesi.Rows[0].Cells[0].Selected	= true;
-				}
-
-				try
-				{
-					cb_Panel.SelectedIndex = EditSelectedPanel;
-				}
-				catch
-				{
-					cb_Panel.SelectedIndex = 0;
-				}
-
-				GDVCOLORSRESET();
-				this.Text	= dgv_PanelListesi.Rows[SELECTEDPANEL].Cells["PanelAdi"].Value.ToString()+" MAESTRO datapanel";
-				ACTIVEPANELNAME = dgv_PanelListesi.Rows[SELECTEDPANEL].Cells["PanelAdi"].Value.ToString();
-			}
-		}
-
-		void WEBPASSWORDOKU(XmlDocument doc)
-		{
-			try
-			{
-				_WEBPassword		= doc.GetElementsByTagName("WEBPassword");
-				if(_WEBPassword[0].InnerText == "")
-				{
-					tb_WebPassword.Text	= "admin";
-				}
-				else
-				{
-					tb_WebPassword.Text	= encdec1.Decrypt(_WEBPassword[0].InnerText,genpass1);
-				}
-			}
-			catch
-			{
-				tb_WebPassword.Text		= "admin";
-			}
-		}
-
-		void CBITEMSRESET()
-		{
-			cb_Panel.Items.Clear();
-			for(int i=0;i<dgv_PanelListesi.RowCount;i++)
-			{
-				cb_Panel.Items.Add(dgv_PanelListesi.Rows[i].Cells["PanelAdi"].Value.ToString());
-			}
-		}
-
-		void GDVCOLORSRESET()
-		{
-			for(int i=0;i<dgv_PanelListesi.RowCount;i++)
-			{
-				if(!File.Exists(PanelDir+dgv_PanelListesi.Rows[i].Cells["PanelAdi"].Value.ToString()+".xml"))
-				{
-					dgv_PanelListesi.Rows[i].Cells["PanelAdi"].Style.BackColor	= Color.Red;
-				}
-				else
-				{
-					dgv_PanelListesi.Rows[i].Cells["PanelAdi"].Style.BackColor	= Color.White;
-				}
-			}
-		}
-
-		public void CLEANIMAGEFILES()
-		{
-			String ImageDir		= CurrentDir+"\\ROOT\\IMAGES\\";
-
-			DirectoryInfo di = new DirectoryInfo(ImageDir);
-
-			FileInfo[] fi = di.GetFiles("*.jpg");
-
-			foreach (FileInfo fiTemp in fi)
-			{
-				try
-				{
-					if(fiTemp.Name.Contains("MSTRGUID_"))
-					{
-						File.Delete(fiTemp.FullName);
-					}
-				}
-				catch
-				{
-				}
-			}
-		}
-		
-		private void bt_Sakla_Click(object sender, System.EventArgs e)
-		{
-			AYARSAKLA();
-			SAVELOG();
-		}
-
-		private void AYARSAKLA()
-		{
-			try
-			{
-				StringWriter SW = new StringWriter(); // dosyaya ancak tumu yazilinca gecer: yarida kalan yazim ayar dosyasini bozmaz
-				SW.WriteLine("<?xml version=\"1.0\"?>");
-				SW.WriteLine("<MAESTROportal>");
-
-				SW.WriteLine("  <PanelData>");
-				for(int i=0;i<dgv_PanelListesi.RowCount;i++)
-				{
-					SW.WriteLine("    <Panel ID=\""+(i+1).ToString()+"\">");
-					SW.WriteLine("       <PanelName>"+dgv_PanelListesi.Rows[i].Cells[0].Value.ToString()+"</PanelName>");
-					SW.WriteLine("    </Panel>");
-				}
-				SW.WriteLine("  </PanelData>");
-	
-				SW.WriteLine("  <GenelData>");
-				SW.WriteLine("       <SelectedPanel>"+(SELECTEDPANEL+1).ToString()+"</SelectedPanel>");
-				SW.WriteLine("       <AutoStart>"+cb_AutoStart.Checked.ToString()+"</AutoStart>");
-				if(tb_IP.SelectedItem != null)
-				{
-					SW.WriteLine("       <SelectedIP>"+tb_IP.SelectedItem.ToString()+"</SelectedIP>");
-				}
-				else
-				{
-					SW.WriteLine("       <SelectedIP></SelectedIP>");
-				}
-				SW.WriteLine("       <BroadcastPort>"+tb_HTTPPort.Text+"</BroadcastPort>");				
-				SW.WriteLine("       <BroadcastYontem>"+cb_HTTPYontem.SelectedItem.ToString()+"</BroadcastYontem>");
-				SW.WriteLine("       <YenilemeZamani>"+tb_YenilemeAraligi.Text+"</YenilemeZamani>");
-				SW.WriteLine("       <SureklilikModu>"+cb_SureklilikModu.Checked.ToString()+"</SureklilikModu>");
-				if(tb_WebPassword.Text == null)
-				{
-					tb_WebPassword.Text="admin";
-				}
-				if(tb_WebPassword.Text == "")
-				{
-					tb_WebPassword.Text="admin";
-				}
-				SW.WriteLine("       <WEBPassword>"+encdec1.Encrypt(tb_WebPassword.Text,genpass1)+"</WEBPassword>");
-				if(tb_MaxLogNumber.Text == null)
-				{
-					tb_MaxLogNumber.Text = "1000";
-				}
-				SW.WriteLine("       <MaxLogNumber>"+tb_MaxLogNumber.Text+"</MaxLogNumber>");
-				SW.WriteLine("       <ZamanAraligi>"+cb_ZamanAraligi.SelectedItem.ToString()+"</ZamanAraligi>");
-				SW.WriteLine("       <DijiNums>"+cb_DijiNums.SelectedItem.ToString()+"</DijiNums>");
-				SW.WriteLine("       <VendorInfo>"+VendorInfo+"</VendorInfo>");
-				SW.WriteLine("  </GenelData>");				
-
-
-				SW.WriteLine("</MAESTROportal>");
-				SW.Close();
-				File.WriteAllText("MAESTROportal.xml", SW.ToString());
-
-				File.Copy("MAESTROportal.xml","MAESTROportal_BU.xml", true);
-
-				tb_Message.Text		= "Ayarlar Başarıyla Saklandı!...";
-				tb_Message.Refresh();
-
-			}
-			catch(Exception ex)
-			{
-				tb_Message.Text		= "Ayarlar Saklanamadı!...";
-				tb_Message.Refresh();
-				Thread.Sleep(1000);
-
-
-				StreamWriter	SW	= new StreamWriter("MAESTROportalHR.txt",true);
-				SW.WriteLine("Ayarlar Saklanamadı!...");
-				SW.WriteLine(DateTime.Now.ToString() + " " + ex.Message.ToString());
-				SW.WriteLine(ex.StackTrace.ToString());
-				SW.Close();
-			}
-		}
-
-		private void bt_kapat_Click(object sender, System.EventArgs e)
-		{
-			AYARSAKLA();
-			SAVELOG();
-			Environment.Exit(0);
-		}
-
-		private void button4_Click(object sender, System.EventArgs e)
-		{
-			this.Visible		= false;
-			notifyIcon1.Visible	= true;
-		}
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing && components != null )
-			{
-				if(notifyIcon1 != null)
-				{
-					notifyIcon1.Dispose();
-				}
-
-				components.Dispose();
-			}
-			base.Dispose( disposing );
-
-			if(cb_SureklilikModu.Checked)
-			{
-				Application.Restart();
-			}
-		}
-
-		public void RESTARTAPP(string ERRMESSAGE)
-		{
-			
-			XmlDocument doc = new XmlDocument();
-			doc.Load("MAESTROportal.xml");
-
-			XmlNodeList SureklilikModu = doc.GetElementsByTagName("SureklilikModu");
-
-
-			if(Convert.ToBoolean(SureklilikModu[0].InnerText))
-			{
-				Process proc1 = new Process();
-				proc1.StartInfo.FileName	= "MAESTROportal.exe";				
-			
-				StreamWriter	SW	= new StreamWriter("MAESTROportalHR.txt",true);
-				SW.WriteLine(ERRMESSAGE+"!...Uygulama Kapanacak Ve Yeniden Başlatılacak!...");
-				SW.WriteLine(DateTime.Now.ToString()+ " Yeniden Başlatma İşlemi Yürütülecek...");
-				SW.Close();
-
-				if(notifyIcon1 != null)
-				{
-					notifyIcon1.Dispose();
-				}
-			
-				proc1.Start();
-				Thread.Sleep(1000);
-			}
-			else
-			{
-				MessageBox.Show("Uygulamada Bir Hata Oluşmuştur: " + ERRMESSAGE + "!... Uygulama Kapanacaktır!..", "MAESTRO portal", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-			}
-			Application.Exit();
-		}	
-		
-		public void db1Connect()
-		{						
-			try
-			{
-				if(cb_db1.SelectedItem.ToString() == "MYSQL")
-				{
-					if(MYSQLManagerMAIN == null)
-					{
-						MYSQLManagerMAIN = new MYSQLManager(tb_dbName1.Text);				
-					}
-					if(MYSQLManagerMAIN.DbManagarState() != "Open")
-					{
-						MYSQLManagerMAIN.OpenDatabase(tb_host1.Text, tb_port1.Text, tb_user1.Text, tb_password1.Text, tb_timeout1.Text);
-					}
-
-					if(MYSQLManagerMAIN.DbManagarState() == "Open")
-					{
-						pn_db1.BackColor = System.Drawing.Color.LawnGreen;
-					}
-				}
-				else if(cb_db1.SelectedItem.ToString() == "ORACLE")
-				{
-					if(ORACLEManagerMAIN == null)
-					{
-						ORACLEManagerMAIN = new ORACLEManager();				
-					}
-
-					if(ORACLEManagerMAIN.DbManagarState() != "Open")
-					{
-						ORACLEManagerMAIN.OpenDatabase(tb_host1.Text, tb_port1.Text, tb_sid1.Text, tb_user1.Text, tb_password1.Text);
-					}
-
-					if(ORACLEManagerMAIN.DbManagarState() == "Open")
-					{
-						pn_db1.BackColor = System.Drawing.Color.LawnGreen;
-					}
-				}
-				else if(cb_db1.SelectedItem.ToString() == "SQLSERVER")
-				{
-					if(SQLSERVERManagerMAIN == null)
-					{
-						SQLSERVERManagerMAIN = new SQLSERVERManager();
-					}
-
-					if(SQLSERVERManagerMAIN.DbManagarState() != "Open")
-					{
-						SQLSERVERManagerMAIN.OpenDatabase(tb_host1.Text, tb_dbName1.Text, tb_user1.Text, tb_password1.Text, tb_timeout1.Text);
-					}
-
-					if(SQLSERVERManagerMAIN.DbManagarState() == "Open")
-					{
-						pn_db1.BackColor = System.Drawing.Color.LawnGreen;
-					}
-				}
-				else if(cb_db1.SelectedItem.ToString() == "FIREBIRD")
-				{
-					if(FIREBIRDManagerMAIN == null)
-					{
-						FIREBIRDManagerMAIN = new FIREBIRDManager();
-					}
-					if(FIREBIRDManagerMAIN.DbManagarState() != "Open")
-					{
-						FIREBIRDManagerMAIN.OpenDatabase(tb_host1.Text, tb_port1.Text, tb_LOGBASE.Text+"\\FDB\\"+tb_dbName1.Text+".FDB", tb_user1.Text, tb_password1.Text, tb_timeout1.Text);
-					}
-
-					if(FIREBIRDManagerMAIN.DbManagarState() == "Open")
-					{
-						pn_db1.BackColor = System.Drawing.Color.LawnGreen;
-					}
-				}
-				else if(cb_db1.SelectedItem.ToString() == "OLEDB CSV")
-				{
-					if(OLEDBManagerMAIN == null)
-					{
-						OLEDBManagerMAIN = new OLEDBManager();
-					}
-
-					if(OLEDBManagerMAIN.DbManagarState() != "Open")
-					{
-						OLEDBManagerMAIN.OpenDatabase(tb_host1.Text, tb_port1.Text, tb_LOGBASE.Text+"\\OLEDB", tb_user1.Text, tb_password1.Text, tb_timeout1.Text);
-					}
-
-					if(OLEDBManagerMAIN.DbManagarState() == "Open")
-					{
-						pn_db1.BackColor = System.Drawing.Color.LawnGreen;
-					}					
-				}
-
-				if(pn_db1.BackColor == System.Drawing.Color.LawnGreen)
-				{
-					LOGDBON	= true;
-					LOGLOCKTRY = false;
-				}
-
-
-				LBMESSAGE("Veri Tabanı İle Bağlantı Kuruldu...");
-			}
-			catch
-			{				
-				pn_db1.BackColor = System.Drawing.Color.Red;
-				LOGDBON = false;
-				LOGLOCKTRY = true;
-			}
-			pn_db1.Refresh();
-
-		}
-	}
+                    catch { }
+                }
+            }
+            catch { }
+
+
+
+            if (cb_AutoStart.Checked == true)
+            {
+                STARTACTIONS();
+                this.AUTOMINIMIZE = true;
+            }
+
+        }
+
+
+
+        public string[,] RETURNIPSETTINGS(out int rnk)
+        {
+            ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration");
+            ManagementObjectCollection moc = mc.GetInstances();
+
+            string[,] netInfo = new string[10, 5];
+            String[,] mytable;
+            int i = 0;
+            foreach (ManagementObject mo in moc)
+            {
+                if ((bool)mo["ipEnabled"])
+                {
+
+                    String[] addresses = (String[])mo["IPAddress"];
+
+                    String[] subnets = (String[])mo["IPSubnet"];
+
+                    String[] gateways = (String[])mo["DefaultIPGateway"];
+
+                    String[] dnsserver = (String[])mo["DNSServerSearchOrder"];
+
+
+                    if (addresses != null)
+                        netInfo[i, 0] = addresses[0];
+                    else
+                        netInfo[i, 0] = "";
+
+                    if (subnets != null)
+                        netInfo[i, 1] = subnets[0];
+                    else
+                        netInfo[i, 1] = "";
+
+                    if (gateways != null)
+                        netInfo[i, 2] = gateways[0];
+                    else
+                        netInfo[i, 2] = "";
+
+                    if (dnsserver != null)
+                    {
+                        if (dnsserver[0] != null)
+                            netInfo[i, 3] = dnsserver[0];
+                        else
+                            netInfo[i, 3] = "";
+                        if (dnsserver.Length > 1)
+                            if (dnsserver[1] != null)
+                                netInfo[i, 4] = dnsserver[1];
+                            else
+                                netInfo[i, 4] = "";
+                    }
+                    else
+                    {
+                        netInfo[i, 3] = "";
+                        netInfo[i, 4] = "";
+                    }
+                    i = i + 1;
+                    if (i >= 5) break;
+                }
+            }
+
+            mytable = new string[i, 5];
+            for (int j = 0; j < i; j++)
+                for (int k = 0; k < 5; k++)
+                    mytable[j, k] = netInfo[j, k];
+            rnk = i;
+            return mytable;
+        }
+
+        private void bt_Baslat_Click(object sender, EventArgs e)
+        {
+            STARTACTIONS();
+        }
+
+        private void SAVELOG()
+        {
+            int maxlogrow = Convert.ToInt32(tb_MaxLogNumber.Text);
+            DateTime timestamp = DateTime.Now;
+            if (dgv_LOG.RowCount > maxlogrow)
+            {
+                StreamWriter loff = new StreamWriter("MAESTROportal_" + timestamp.Year.ToString() + ".arc", true, System.Text.Encoding.Unicode);
+                for (int i = dgv_LOG.RowCount - 1; i >= maxlogrow; i--)
+                {
+                    string logStr = dgv_LOG.Rows[i].Cells[0].Value.ToString() + ";" + dgv_LOG.Rows[i].Cells[1].Value.ToString() + ";" + dgv_LOG.Rows[i].Cells[2].Value.ToString() + ";" + dgv_LOG.Rows[i].Cells[3].Value.ToString();
+                    loff.WriteLine(logStr);
+                    dgv_LOG.Rows.RemoveAt(i);
+                }
+                loff.Close();
+            }
+
+            StreamWriter logff = new StreamWriter("MAESTROportal.log", false, System.Text.Encoding.Unicode);
+            for (int i = 0; i < dgv_LOG.RowCount; i++)
+            {
+                string logStr = dgv_LOG.Rows[i].Cells[0].Value.ToString() + ";" + dgv_LOG.Rows[i].Cells[1].Value.ToString() + ";" + dgv_LOG.Rows[i].Cells[2].Value.ToString() + ";" + dgv_LOG.Rows[i].Cells[3].Value.ToString();
+                logff.WriteLine(logStr);
+            }
+            logff.Close();
+
+            StreamWriter Blockff = new StreamWriter("BlockList.log", false, System.Text.Encoding.Unicode);
+            for (int i = 0; i < dgv_BlockList.RowCount; i++)
+            {
+                String BlockStr;
+                BlockStr = dgv_BlockList.Rows[i].Cells[0].Value.ToString();
+                Blockff.WriteLine(BlockStr);
+            }
+            Blockff.Close();
+
+
+        }
+
+        private void LOADLOG()
+        {
+            if (File.Exists("MAESTROportal.log"))
+            {
+                StreamReader logfile = File.OpenText("MAESTROportal.log");
+                dgv_LOG.Rows.Clear();
+                string logstr;
+                logstr = null;
+                while ((logstr = logfile.ReadLine()) != null)
+                {
+                    string[] rowstring = logstr.Split((";").ToCharArray());
+                    string[] rowwstring = { rowstring[0], rowstring[1], rowstring[2], rowstring[3] };
+                    dgv_LOG.Rows.Add(rowwstring);
+
+                }
+                logfile.Close();
+            }
+
+            if (File.Exists("BlockList.log"))
+            {
+                StreamReader Blockfile = File.OpenText("BlockList.log");
+                dgv_BlockList.Rows.Clear();
+                string blockstr;
+                blockstr = null;
+                while ((blockstr = Blockfile.ReadLine()) != null)
+                {
+                    string[] rowwstring = { blockstr };
+                    dgv_BlockList.Rows.Add(rowwstring);
+                }
+                Blockfile.Close();
+            }
+
+
+
+        }
+
+        private void STARTACTIONS()
+        {
+            this.HWS = new HttpWebServer();
+            db1Connect();
+            this.timer1.Interval = Convert.ToInt32(tb_YenilemeAraligi.Text) * 1000;
+            this.timer1.Start();
+            this.timer2.Start();
+
+            bt_Durdur.Enabled = true;
+            bt_Baslat.Enabled = false;
+            bt_Sakla.Enabled = false;
+
+            ENABLECONTROLS(false);
+
+            tb_Message.Text = "Yayın Başladı...";
+            tb_Message.Refresh();
+
+
+        }
+
+
+        public void ENABLECONTROLS(bool CONTROLSTATUS)
+        {
+            gb_NetworkAyarlari.Enabled = CONTROLSTATUS;
+            gb_WEBSunucuAyarlari.Enabled = CONTROLSTATUS;
+            gb_VeriAyarlari.Enabled = CONTROLSTATUS;
+            cb_AutoStart.Enabled = CONTROLSTATUS;
+            cb_SureklilikModu.Enabled = CONTROLSTATUS;
+            gb_CanliVeri.Enabled = CONTROLSTATUS;
+            gb_Trend.Enabled = CONTROLSTATUS;
+            gb_Arsiv.Enabled = CONTROLSTATUS;
+            bt_PanelEkle.Enabled = CONTROLSTATUS;
+            bt_PanelSil.Enabled = CONTROLSTATUS;
+            bt_PanelOto.Enabled = CONTROLSTATUS;
+            bt_Aktar.Enabled = CONTROLSTATUS;
+            dgv_PanelListesi.Enabled = CONTROLSTATUS;
+            tb_MaxLogNumber.Enabled = CONTROLSTATUS;
+            cb_Panel.Enabled = CONTROLSTATUS;
+        }
+
+        private void bt_Durdur_Click(object sender, EventArgs e)
+        {
+            this.timer1.Stop();
+            this.timer2.Stop();
+            CloseDB1();
+            this.HWS.Close();
+
+            bt_Durdur.Enabled = false;
+            bt_Baslat.Enabled = true;
+            bt_Sakla.Enabled = true;
+            CLEANIMAGEFILES();
+            ENABLECONTROLS(true);
+        }
+
+        public void DURDURPROCESS()
+        {
+            this.timer1.Stop();
+            this.timer2.Stop();
+
+            bt_Durdur.Enabled = false;
+            bt_Baslat.Enabled = true;
+            bt_Sakla.Enabled = true;
+            CLEANIMAGEFILES();
+            ENABLECONTROLS(true);
+            INITDURDUR = true;
+
+        }
+
+        private void bt_PanelEkle_Click(object sender, EventArgs e)
+        {
+            string[] rowstring = { "yeniPANEL" };
+            this.dgv_PanelListesi.Rows.Add(rowstring);
+            this.dgv_PanelListesi.Refresh();
+            this.dgv_PanelListesi.Rows[dgv_PanelListesi.RowCount - 1].Cells[0].Selected = true;
+            CBITEMSRESET();
+            GDVCOLORSRESET();
+        }
+
+        public void READ_GENERAL_XML()
+        {
+            if (File.Exists("MAESTROportal.xml"))
+            {
+                XmlDocument xmlDoc = new XmlDocument();
+                xmlDoc.Load("MAESTROportal.xml");
+                _SelectedPanel = xmlDoc.GetElementsByTagName("SelectedPanel");
+                try
+                {
+                    _PanelName = xmlDoc.GetElementsByTagName("PanelName");
+                }
+                catch
+                {
+                }
+                try
+                {
+                    _SelectedIP = xmlDoc.GetElementsByTagName("SelectedIP");
+                    tb_IP.SelectedItem = _SelectedIP[0].InnerText;
+                }
+                catch
+                {
+                    tb_IP.SelectedIndex = 0;
+                }
+                _AutoStart = xmlDoc.GetElementsByTagName("AutoStart");
+                cb_AutoStart.Checked = Convert.ToBoolean(_AutoStart[0].InnerText);
+                encdec1 = new EncDec();
+                WEBPASSWORDOKU(xmlDoc);
+                _BroadcastYontem = xmlDoc.GetElementsByTagName("BroadcastYontem");
+                if (_BroadcastYontem[0].InnerText.ToLower() == "httpserver")
+                {
+                    cb_HTTPYontem.SelectedItem = "httpserver";
+                }
+                else
+                {
+                    cb_HTTPYontem.SelectedItem = "httpserver";
+                }
+                try
+                {
+                    _MaxLogNumber = xmlDoc.GetElementsByTagName("MaxLogNumber");
+                    tb_MaxLogNumber.Text = (Convert.ToInt32(_MaxLogNumber[0].InnerText)).ToString();
+                }
+                catch
+                {
+                    tb_MaxLogNumber.Text = "1000";
+                }
+                try
+                {
+                    _ZamanAraligi = xmlDoc.GetElementsByTagName("ZamanAraligi");
+                    cb_ZamanAraligi.SelectedItem = _ZamanAraligi[0].InnerText.ToLower();
+                }
+                catch
+                {
+                    cb_ZamanAraligi.SelectedItem = "son 10 dakika";
+                }
+                try
+                {
+                    _SureklilikModu = xmlDoc.GetElementsByTagName("SureklilikModu");
+                    cb_SureklilikModu.Checked = Convert.ToBoolean(_SureklilikModu[0].InnerText);
+                }
+                catch
+                {
+                    cb_SureklilikModu.Checked = false;
+                }
+                _BroadcastPort = xmlDoc.GetElementsByTagName("BroadcastPort");
+                tb_HTTPPort.Text = _BroadcastPort[0].InnerText;
+                try
+                {
+                    _VeriYenilemeAraligi = xmlDoc.GetElementsByTagName("YenilemeZamani");
+                    tb_YenilemeAraligi.Text = _VeriYenilemeAraligi[0].InnerText;
+                }
+                catch
+                {
+                    tb_YenilemeAraligi.Text = "10";
+                }
+
+                cb_DijiNums.SelectedItem = "none";
+
+                try
+                {
+                    _DijiNums = xmlDoc.GetElementsByTagName("DijiNums");
+                    cb_DijiNums.SelectedItem = _DijiNums[0].InnerText.ToLower();
+                }
+                catch
+                {
+                    cb_DijiNums.SelectedItem = "none";
+                }
+
+                try
+                {
+                    _VendorInfo = xmlDoc.GetElementsByTagName("VendorInfo");
+                    VendorInfo = _VendorInfo[0].InnerText.ToString().ToLower();
+                    CHECKVENDOR(VendorInfo);
+
+                }
+                catch
+                {
+                    String currentPath;
+                    currentPath = System.Environment.CurrentDirectory.ToString();
+                    if (File.Exists(currentPath + "\\vendor.info") == true)
+                    {
+                        StreamReader VendorInfofile = new StreamReader(currentPath + "\\vendor.info");
+                        VendorInfo = VendorInfofile.ReadLine();
+                        VendorInfofile.Close();
+                        System.Threading.Thread.Sleep(500);
+                        CHECKVENDOR(VendorInfo);
+                    }
+                    else
+                    {
+                        VendorInfo = "default";
+                        pb_VendorIcon.Visible = false; ;
+                        tb_VendorEMAIL.Text = "info@owner.example";
+                        bt_GotoHTTP.Enabled = false;
+                    }
+                }
+
+                int rows;
+                rows = Convert.ToInt16(_SelectedPanel[0].InnerText) - 1;
+                this.dgv_PanelListesi.Rows.Clear();
+                for (int i = 0; i < _PanelName.Count; i++)
+                {
+                    if (_PanelName[i].InnerText != null && _PanelName[i].InnerText != "")
+                    {
+                        string[] rowstring = { _PanelName[i].InnerText };
+                        dgv_PanelListesi.Rows.Add(rowstring);
+                        this.cb_Panel.Items.Add(_PanelName[i].InnerText);
+                    }
+                }
+
+                this.dgv_PanelListesi.Sort(this.dgv_PanelListesi.Columns["PanelAdi"], ListSortDirection.Ascending);
+                // SelectedPanel dosyadaki siradir: cb_Panel siralanan listeye gore yeniden dolar, ayni adli panel secilir
+                string secilipanel = ((rows >= 0) && (rows < cb_Panel.Items.Count)) ? cb_Panel.Items[rows].ToString() : "";
+                CBITEMSRESET();
+                if (cb_Panel.Items.Contains(secilipanel)) rows = cb_Panel.Items.IndexOf(secilipanel);
+
+                if (rows > (dgv_PanelListesi.RowCount - 1)) rows = dgv_PanelListesi.RowCount - 1;
+                if ((rows < 0) && (dgv_PanelListesi.RowCount > 0)) rows = 0;
+
+                SELECTEDPANEL = -1;
+                ACTIVEID = -1;
+                LOADNEWPANEL(rows);
+                try
+                {
+                    this.dgv_PanelListesi.Rows[rows].Cells[0].Selected = true;
+                }
+                catch
+                {
+                    dgv_PanelListesi.Rows[0].Cells[0].Selected = true;
+                }
+                try
+                {
+                    cb_Panel.SelectedIndex = rows;
+                }
+                catch
+                {
+                    cb_Panel.SelectedIndex = 0;
+                }
+
+                GDVCOLORSRESET();
+                this.Text = dgv_PanelListesi.Rows[SELECTEDPANEL].Cells["PanelAdi"].Value.ToString() + " MAESTRO portal";
+                ACTIVEPANELNAME = dgv_PanelListesi.Rows[SELECTEDPANEL].Cells["PanelAdi"].Value.ToString();
+            }
+        }
+
+        private void CHECKVENDOR(string VendorInfo)
+        {
+            if (VendorInfo == "belsalix")
+            {
+                pb_VendorIcon.Visible = false;
+                tb_VendorEMAIL.Text = "destek@reseller.example";
+                tb_VendorHTTP.Text = "www.reseller.example";
+                pb_VendorIcon.BackgroundImage = MAESTROportal.Properties.Resources.elektra;
+                pb_VendorIcon.Location = new Point(21, 226);
+                pb_VendorIcon.Height = 35;
+                pb_VendorIcon.Width = 203;
+                pb_VendorIcon.Visible = true;
+                bt_GotoHTTP.Enabled = true;
+            }
+            else if (VendorInfo == "default")
+            {
+                pb_VendorIcon.Visible = false;
+                tb_VendorEMAIL.Text = "destek@vendor.example";
+                tb_VendorHTTP.Text = "www.vendor.example";
+                pb_VendorIcon.BackgroundImage = MAESTROportal.Properties.Resources.panoramalogo;
+                pb_VendorIcon.Location = new Point(466, 148);
+                pb_VendorIcon.Height = 84;
+                pb_VendorIcon.Width = 150;
+                pb_VendorIcon.Visible = true;
+                bt_GotoHTTP.Enabled = true;
+            }
+            else
+            {
+                pb_VendorIcon.Visible = false;
+                tb_VendorEMAIL.Text = "destek@vendor.example";
+                tb_VendorHTTP.Text = "www.vendor.example";
+                pb_VendorIcon.BackgroundImage = MAESTROportal.Properties.Resources.panoramalogo;
+                pb_VendorIcon.Location = new Point(466, 148);
+                pb_VendorIcon.Height = 84;
+                pb_VendorIcon.Width = 150;
+                pb_VendorIcon.Visible = true;
+                bt_GotoHTTP.Enabled = true;
+            }
+        }
+
+        private void bt_PanelSil_Click(object sender, EventArgs e)
+        {
+            int rw = SELECTEDDELPANEL;
+            if ((rw == 0) && (dgv_PanelListesi.Rows.Count == 1))
+            {
+                MessageBox.Show("En Az 1 Panel Satırı Bulunmalı. Silme İşlemi Gerçekleştirilemez!...", "MAESTROdatapanel", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            }
+            else
+            {
+                DialogResult result = MessageBox.Show("Seçili Satırdaki Panel Bilgisi Silinecektir. Bu İşlemde Geri Dönüş Yoktur. Silinen Veriler Kaybolacaktır!... Silme İşlemine Devam Etmek İstiyormusunuz?...", "MAESTROdatapanel", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
+                if (result == DialogResult.Yes)
+                {
+                    DialogResult result2 = MessageBox.Show("Lütfen Silme İşlemini Yeniden Onaylayınız...", "MAESTROdatapanel", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
+                    if (result2 == DialogResult.Yes)
+                    {
+
+                        dgv_PanelListesi.Rows[rw].Cells[0].Selected = false;
+                        dgv_PanelListesi.Rows.RemoveAt(rw);
+                        CBITEMSRESET();
+                        rw = rw - 1;
+                        if (rw < 0) rw = 0;
+                        if ((rw > 0) && (rw < cb_Panel.Items.Count))
+                        {
+                            dgv_PanelListesi.Rows[rw].Cells[0].Selected = true;
+                            cb_Panel.SelectedIndex = rw;
+                        }
+                        cb_Panel.SelectedIndex = rw;
+                        cb_Panel.Refresh();
+                    }
+                }
+            }
+            CBITEMSRESET();
+            GDVCOLORSRESET();
+        }
+
+        private void bt_PanelOto_Click(object sender, EventArgs e)
+        {
+            DialogResult result = MessageBox.Show("Mevcut Panel İsimleri Otomatik Olarak Yüklenecek. Mevcut Panel İsimleri Veriler Kaybolacaktır!.. Bu İşlemde Geri Dönüş Yoktur. Devam Etmek İstiyormusunuz?...", "MAESTROdatapanel", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
+            if (result == DialogResult.Yes)
+            {
+                DialogResult result2 = MessageBox.Show("Lütfen Otomatik Yükleme İşlemini Yeniden Onaylayınız...", "MAESTROdatapanel", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
+                if (result2 == DialogResult.Yes)
+                {
+                    AUTOLOADPANELS();
+                }
+            }
+        }
+
+        private void AUTOLOADPANELS()
+        {
+            this.dgv_PanelListesi.Rows.Clear();
+            this.cb_Panel.Items.Clear();
+            DirectoryInfo dirinfo = new DirectoryInfo(PanelDir);
+            FileInfo[] filesinfo = dirinfo.GetFiles("*.xml");
+            Array.Sort(filesinfo, (x, y) => String.Compare(x.Name, y.Name)); // cb_Panel sirasi, siralanan panel listesininkiyle ayni olmali
+            if (filesinfo.Length > 0)
+            {
+                foreach (FileInfo fin in filesinfo)
+                {
+                    string panelname = fin.Name.ToString();
+                    panelname = panelname.Replace(".xml", "");
+                    panelname = panelname.Replace(".XML", "");
+                    string[] rowstring = { panelname };
+                    this.dgv_PanelListesi.Rows.Add(rowstring);
+                    this.cb_Panel.Items.Add(panelname);
+                    if (dgv_PanelListesi.RowCount > 0)
+                    {
+                        SELECTEDPANEL = 0;
+                        this.dgv_PanelListesi.Rows[SELECTEDPANEL].Cells[0].Selected = true;
+                        cb_Panel.SelectedIndex = SELECTEDPANEL;
+                        GDVCOLORSRESET();
+                        this.Text = dgv_PanelListesi.Rows[SELECTEDPANEL].Cells["PanelAdi"].Value.ToString() + " MAESTRO datapanel";
+                        ACTIVEPANELNAME = dgv_PanelListesi.Rows[SELECTEDPANEL].Cells["PanelAdi"].Value.ToString();
+                    }
+                }
+                this.dgv_PanelListesi.Sort(this.dgv_PanelListesi.Columns["PanelAdi"], ListSortDirection.Ascending);
+
+                SELECTEDPANEL = -1;
+                ACTIVEID = -1;
+
+                if (dgv_PanelListesi.Rows.Count > 0) this.dgv_PanelListesi.Rows[0].Cells[0].Selected = true;
+                LOADNEWPANEL(cb_Panel.SelectedIndex);
+            }
+            else { AKTARCURRENTSET(); return; }
+        }
+
+
+
+
+
+
+
+    }
 }
