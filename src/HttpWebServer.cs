@@ -55,7 +55,7 @@ namespace MAESTROportal
 
 		public HttpWebServer()
 		{
-			RootDir = Environment.CurrentDirectory.ToString() + "\\ROOT";
+			RootDir = Environment.CurrentDirectory + "\\ROOT";
 			
 			// Build the background color table
 			DGColorTable[0] = "#FFFFCC";
@@ -126,7 +126,7 @@ namespace MAESTROportal
 			PasswordText = anapanel1.tb_WebPassword.Text;
 			YenilemeAraligi = anapanel1.tb_YenilemeAraligi.Text;
 			selaralik = anapanel1.cb_ZamanAraligi.SelectedItem.ToString().ToLower();
-			CurrentDir = Environment.CurrentDirectory.ToString();
+			CurrentDir = Environment.CurrentDirectory;
 			LBMESSAGE("Web Sunucusu Başlatıldı...");
 			thread = new Thread(new ThreadStart(StartListenServer));
 			thread.Start();
@@ -237,9 +237,7 @@ namespace MAESTROportal
 				if (anapanel1.lb_CommLog.Items.Count > 500)
 					anapanel1.lb_CommLog.Items.Clear();
 
-				DateTime localDate = DateTime.Now;
-				string CurDateTime = localDate.ToString();
-				anapanel1.lb_CommLog.Items.Insert(0, CurDateTime + ": " + MessageText);
+				anapanel1.lb_CommLog.Items.Insert(0, DateTime.Now.ToString() + ": " + MessageText);
 			}
 		}
 
@@ -484,8 +482,7 @@ namespace MAESTROportal
 
 		public byte[] BinaryTextWrite(string inpstring)
 		{
-			byte[] outputb = System.Text.Encoding.ASCII.GetBytes(inpstring);
-			return outputb;
+			return System.Text.Encoding.ASCII.GetBytes(inpstring);
 		}
 
 		public string PUBLISHGRAPH(string imgfilename)
@@ -559,9 +556,7 @@ namespace MAESTROportal
 				strcolwidth = "30";
             }
 
-            string zamanaralik;
-            int inputvalue = Convert.ToInt32(anapanel1.tb_YenilemeAraligi.Text) * 1000;
-            zamanaralik = inputvalue.ToString();
+            string zamanaralik = (Convert.ToInt32(anapanel1.tb_YenilemeAraligi.Text) * 1000).ToString();
 					
 			retstring = retstring + "<html><head><meta http-equiv=\"content-type\" content=\"text/html;charset=utf-8\" />\r\n";
 			retstring = retstring + "<SCRIPT LANGUAGE=\"JavaScript\">\r\n";
@@ -680,20 +675,19 @@ namespace MAESTROportal
 
 		public void InsertLOGROW(string INROW)
 		{
-			string temprow = INROW;
-			string[] rtstr = temprow.Split(';');
+			string[] rtstr = INROW.Split(';');
 
 			string ip = rtstr[0];
-			string accnum = rtstr[1];
-			string[] INSROW = new string[] { ip, "0", accnum, "0" };
+			string tarih = rtstr[1];
+			string[] INSROW = new string[] { ip, "0", tarih, "0" };
 			anapanel1.dgv_LOG.Rows.Insert(0, INSROW);
 
-			int inpincvalue = Convert.ToInt32(anapanel1.tb_MaxLogNumber.Text);
+			int maxlognumber = Convert.ToInt32(anapanel1.tb_MaxLogNumber.Text);
 			DateTime localDate = DateTime.Now;
-			if (anapanel1.dgv_LOG.RowCount > inpincvalue)
+			if (anapanel1.dgv_LOG.RowCount > maxlognumber)
 			{
 				StreamWriter myarcfile = new StreamWriter("MAESTROportal_" + localDate.Year.ToString() + ".arc", true, Encoding.Unicode);
-				for (int i = (anapanel1.dgv_LOG.RowCount - 1); i >= inpincvalue; i--)
+				for (int i = (anapanel1.dgv_LOG.RowCount - 1); i >= maxlognumber; i--)
 				{
 					string eklestr = anapanel1.dgv_LOG.Rows[i].Cells[0].Value.ToString() + ";" + anapanel1.dgv_LOG.Rows[i].Cells[1].Value.ToString() + ";" + anapanel1.dgv_LOG.Rows[i].Cells[2].Value.ToString() + ";" + anapanel1.dgv_LOG.Rows[i].Cells[3].Value.ToString();
 					myarcfile.WriteLine(eklestr);
@@ -767,9 +761,8 @@ namespace MAESTROportal
 							{
 								if (anapanel1.dgv_BlockList.InvokeRequired)
 								{
-									string f1 = sRemoteIP;
 									InsertBLOCKTABLEROW inprw = new InsertBLOCKTABLEROW(InsertBTROW);
-									anapanel1.dgv_BlockList.Invoke(inprw, new object[] { f1 });
+									anapanel1.dgv_BlockList.Invoke(inprw, new object[] { sRemoteIP });
 								}
 								else
 								{
@@ -779,9 +772,8 @@ namespace MAESTROportal
 
 								if (anapanel1.dgv_LOG.InvokeRequired)
 								{
-									string f1 = sRemoteIP;
 									DeleteLOGTABLEROW dltr = new DeleteLOGTABLEROW(DeleteLTRow);
-									anapanel1.dgv_LOG.Invoke(dltr, new object[] { f1 });
+									anapanel1.dgv_LOG.Invoke(dltr, new object[] { sRemoteIP });
 								}
 								else
 								{
@@ -847,12 +839,12 @@ namespace MAESTROportal
 					string[] INSROW = new string[] { sRemoteIP, "0", localDate.ToString(), "0", "false" };
 					anapanel1.dgv_LOG.Rows.Insert(0, INSROW);
 
-					int inpincvalue = Convert.ToInt32(anapanel1.tb_MaxLogNumber.Text);
+					int maxlognumber = Convert.ToInt32(anapanel1.tb_MaxLogNumber.Text);
 
-					if (anapanel1.dgv_LOG.RowCount > inpincvalue)
+					if (anapanel1.dgv_LOG.RowCount > maxlognumber)
 					{
 						StreamWriter myarcfile = new StreamWriter("MAESTROportal_" + localDate.Year.ToString() + ".arc", true, Encoding.Unicode);
-						for (int i = (anapanel1.dgv_LOG.RowCount - 1); i >= inpincvalue; i--)
+						for (int i = (anapanel1.dgv_LOG.RowCount - 1); i >= maxlognumber; i--)
 						{
 							string eklestr = anapanel1.dgv_LOG.Rows[i].Cells[0].Value.ToString() + ";" + anapanel1.dgv_LOG.Rows[i].Cells[1].Value.ToString() + ";" + anapanel1.dgv_LOG.Rows[i].Cells[2].Value.ToString() + ";" + anapanel1.dgv_LOG.Rows[i].Cells[3].Value.ToString() + ";" + anapanel1.dgv_LOG.Rows[i].Cells[4].Value.ToString();
 							myarcfile.WriteLine(eklestr);
@@ -935,14 +927,14 @@ namespace MAESTROportal
 		{
 			e.Response.Connection.Type = ConnectionType.Close;
 			string ctype = "";
-			string ip = "";
-			string accnum = "";
-			string blockedtext = "";
-			string digilevel = "";
+			string ucno = "";
+			string vericol = "";
+			string veriname = "";
+			string girilensifre = "";
 			string remoteip = e.Context.RemoteEndPoint.Address.ToString();
 			string reqpath = e.Request.Uri.AbsolutePath;
 			string http_method = e.Request.Method;
-			bool statusofrequests = false;
+			bool blokstatus = false;
 			bool passstatus = false;
 			int fromindexval = reqpath.LastIndexOf(".");
 			try
@@ -992,8 +984,8 @@ namespace MAESTROportal
 			else if (http_method == "POST")
 			{
 				string[] spstring1 = StringFilterTRLetters(e.Context.FormInputParams).Split('&');
-				string accesspath = "";
-				string faccesspath = "";
+				string ikinciucno = "";
+				string ikincivericol = "";
 				string ikinciveriname = "";
 				bool nopaging = false;
 				bool ayar = false;
@@ -1002,7 +994,7 @@ namespace MAESTROportal
 				{
 					if (spstring1[i].Contains("ucno="))
 					{
-						ip = spstring1[i].Replace("ucno=", "");
+						ucno = spstring1[i].Replace("ucno=", "");
 						ayar = false;
 					}
 					if (spstring1[i].Contains("ikinciveriname="))
@@ -1013,40 +1005,40 @@ namespace MAESTROportal
 					{
 						string[] pagestr = spstring1[i].Split('=');
 						if (!ayar)
-							ip = pagestr[0].Replace("LIST;", "");
+							ucno = pagestr[0].Replace("LIST;", "");
 					}
 					if (spstring1[i].Contains("GRAPH;"))
 					{
 						string[] graphstr = spstring1[i].Split('=');
 						string[] idstr = graphstr[0].Split(';');
-						ip = idstr[1];
-						accnum = idstr[2];
-						blockedtext = graphstr[1];
+						ucno = idstr[1];
+						vericol = idstr[2];
+						veriname = graphstr[1];
 						nopaging = true;
 					}
 					else if (spstring1[i].Contains("ikincigrafik"))
 					{
 						string[] digstr = spstring1[i].Split('=');
 						string[] digstr1 = digstr[1].Split(';');
-						accesspath = digstr1[0];
-						faccesspath = digstr1[1];
+						ikinciucno = digstr1[0];
+						ikincivericol = digstr1[1];
 						ikinciveriname = digstr1[2];
 					}
 					else if (spstring1[i].Contains("grs="))
 					{
-						digilevel = Uri.UnescapeDataString(spstring1[i].Replace("grs=", ""));
+						girilensifre = Uri.UnescapeDataString(spstring1[i].Replace("grs=", ""));
 					}
 				}
 
-				if (digilevel == PasswordText)
+				if (girilensifre == PasswordText)
 					passstatus = true;
 				else
 					passstatus = false;
 
 				if (ctype == "text/html")
 				{
-					statusofrequests = UpdateLOGStatus(remoteip, http_method, passstatus);
-					if (!statusofrequests)
+					blokstatus = UpdateLOGStatus(remoteip, http_method, passstatus);
+					if (!blokstatus)
 					{
 						if (passstatus)
 						{
@@ -1057,14 +1049,14 @@ namespace MAESTROportal
 							}
 							else if (reqpath == "/data.htm")
 							{
-								if (ip == "-1")
+								if (ucno == "-1")
 								{
 									byte[] outputb1 = BinaryTextWrite(PUBLISHMAESTROREPORT());
 									e.Response.Body.Write(outputb1, 0, outputb1.Length);
 								}
 								else
 								{
-									byte[] outputb2 = BinaryTextWrite(PUBLISHTABLO(ip, ikinciveriname));
+									byte[] outputb2 = BinaryTextWrite(PUBLISHTABLO(ucno, ikinciveriname));
 									e.Response.Body.Write(outputb2, 0, outputb2.Length);
 								}
 							}
@@ -1077,9 +1069,9 @@ namespace MAESTROportal
 									{
 										GraphMaker gm = new GraphMaker(selaralik);
 										string gfilename = "MSTRGUID_" + System.Guid.NewGuid().ToString() + ".jpg";
-										string idrelsigfile = "ROOT\\IMAGES\\" + gfilename;
-										FileToDelete = CurrentDir + "\\" + idrelsigfile;
-										gm.INITTRENDGRAPH(Convert.ToInt32(accnum), blockedtext, Convert.ToInt32(ip), idrelsigfile);
+										string gfilepath = "ROOT\\IMAGES\\" + gfilename;
+										FileToDelete = CurrentDir + "\\" + gfilepath;
+										gm.INITTRENDGRAPH(Convert.ToInt32(vericol), veriname, Convert.ToInt32(ucno), gfilepath);
 										byte[] outputb3 = ToByteArray(PUBLISHGRAPH(gfilename));
 										e.Response.Body.Write(outputb3, 0, outputb3.Length);
 									}
@@ -1087,16 +1079,16 @@ namespace MAESTROportal
 									{ 
 										GraphMaker gm1 = new GraphMaker(selaralik);
 										string gfilename1 = "MSTRGUID_" + System.Guid.NewGuid().ToString() + ".jpg";
-										string idrelsigfile = "ROOT\\IMAGES\\" + gfilename1;
-										FileToDelete = CurrentDir + "\\" + idrelsigfile;
-										gm1.INITDOUBLETRENDGRAPH(Convert.ToInt32(accnum), blockedtext, Convert.ToInt32(ip), Convert.ToInt32(faccesspath),ikinciveriname, Convert.ToInt32(accesspath), idrelsigfile);
+										string gfilepath = "ROOT\\IMAGES\\" + gfilename1;
+										FileToDelete = CurrentDir + "\\" + gfilepath;
+										gm1.INITDOUBLETRENDGRAPH(Convert.ToInt32(vericol), veriname, Convert.ToInt32(ucno), Convert.ToInt32(ikincivericol),ikinciveriname, Convert.ToInt32(ikinciucno), gfilepath);
 										byte[] outputb4 = ToByteArray(PUBLISHGRAPH(gfilename1));
 										e.Response.Body.Write(outputb4, 0, outputb4.Length);
 									}
 								}
 								else
 								{
-									byte[] outputb5 = BinaryTextWrite(PUBLISHTABLO(ip, ikinciveriname));
+									byte[] outputb5 = BinaryTextWrite(PUBLISHTABLO(ucno, ikinciveriname));
 									e.Response.Body.Write(outputb5, 0, outputb5.Length);
 								}
 							}
@@ -1115,8 +1107,8 @@ namespace MAESTROportal
 				}
 				else if ((ctype == "image/gif") || (ctype == "image/jpeg") || (ctype == "image/x-icon"))
 				{
-					statusofrequests = GetLOGStatus(remoteip);
-					if (!statusofrequests)
+					blokstatus = GetLOGStatus(remoteip);
+					if (!blokstatus)
 					{
 						string resimyolu = RootDir + reqpath.Replace('/', '\\');
 						byte[] outputb7 = ReadImgFile(resimyolu);
