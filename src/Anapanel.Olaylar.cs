@@ -21,25 +21,25 @@ namespace MAESTROportal
     {
         void CloseDB1()
         {
-            if (MYSQLManagerMAIN != null && MYSQLManagerMAIN.DbManagarState() == "Open")
+            if (MYSQLManagerMAIN != null && MYSQLManagerMAIN.DbManagerState() == "Open")
             {
-                MYSQLManagerMAIN.DbManagarClose();
+                MYSQLManagerMAIN.DbManagerClose();
             }
-            else if (ORACLEManagerMAIN != null && ORACLEManagerMAIN.DbManagarState() == "Open")
+            else if (ORACLEManagerMAIN != null && ORACLEManagerMAIN.DbManagerState() == "Open")
             {
-                ORACLEManagerMAIN.DbManagarClose();
+                ORACLEManagerMAIN.DbManagerClose();
             }
-            else if (SQLSERVERManagerMAIN != null && SQLSERVERManagerMAIN.DbManagarState() == "Open")
+            else if (SQLSERVERManagerMAIN != null && SQLSERVERManagerMAIN.DbManagerState() == "Open")
             {
-                SQLSERVERManagerMAIN.DbManagarClose();
+                SQLSERVERManagerMAIN.DbManagerClose();
             }
-            else if (FIREBIRDManagerMAIN != null && FIREBIRDManagerMAIN.DbManagarState() == "Open")
+            else if (FIREBIRDManagerMAIN != null && FIREBIRDManagerMAIN.DbManagerState() == "Open")
             {
-                FIREBIRDManagerMAIN.DbManagarClose();
+                FIREBIRDManagerMAIN.DbManagerClose();
             }
-            else if (OLEDBManagerMAIN != null && OLEDBManagerMAIN.DbManagarState() == "Open")
+            else if (OLEDBManagerMAIN != null && OLEDBManagerMAIN.DbManagerState() == "Open")
             {
-                OLEDBManagerMAIN.DbManagarClose();
+                OLEDBManagerMAIN.DbManagerClose();
             }
             pn_db1.BackColor = System.Drawing.Color.LightGray;            
             LOGDBON = false;

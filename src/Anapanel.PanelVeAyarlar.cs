@@ -860,12 +860,12 @@ namespace MAESTROportal
 					{
 						MYSQLManagerMAIN = new MYSQLManager(tb_dbName1.Text);				
 					}
-					if(MYSQLManagerMAIN.DbManagarState() != "Open")
+					if(MYSQLManagerMAIN.DbManagerState() != "Open")
 					{
 						MYSQLManagerMAIN.OpenDatabase(tb_host1.Text, tb_port1.Text, tb_user1.Text, tb_password1.Text, tb_timeout1.Text);
 					}
 
-					if(MYSQLManagerMAIN.DbManagarState() == "Open")
+					if(MYSQLManagerMAIN.DbManagerState() == "Open")
 					{
 						pn_db1.BackColor = System.Drawing.Color.LawnGreen;
 					}
@@ -877,12 +877,12 @@ namespace MAESTROportal
 						ORACLEManagerMAIN = new ORACLEManager();				
 					}
 
-					if(ORACLEManagerMAIN.DbManagarState() != "Open")
+					if(ORACLEManagerMAIN.DbManagerState() != "Open")
 					{
 						ORACLEManagerMAIN.OpenDatabase(tb_host1.Text, tb_port1.Text, tb_sid1.Text, tb_user1.Text, tb_password1.Text);
 					}
 
-					if(ORACLEManagerMAIN.DbManagarState() == "Open")
+					if(ORACLEManagerMAIN.DbManagerState() == "Open")
 					{
 						pn_db1.BackColor = System.Drawing.Color.LawnGreen;
 					}
@@ -894,12 +894,12 @@ namespace MAESTROportal
 						SQLSERVERManagerMAIN = new SQLSERVERManager();
 					}
 
-					if(SQLSERVERManagerMAIN.DbManagarState() != "Open")
+					if(SQLSERVERManagerMAIN.DbManagerState() != "Open")
 					{
 						SQLSERVERManagerMAIN.OpenDatabase(tb_host1.Text, tb_dbName1.Text, tb_user1.Text, tb_password1.Text, tb_timeout1.Text);
 					}
 
-					if(SQLSERVERManagerMAIN.DbManagarState() == "Open")
+					if(SQLSERVERManagerMAIN.DbManagerState() == "Open")
 					{
 						pn_db1.BackColor = System.Drawing.Color.LawnGreen;
 					}
@@ -910,12 +910,12 @@ namespace MAESTROportal
 					{
 						FIREBIRDManagerMAIN = new FIREBIRDManager();
 					}
-					if(FIREBIRDManagerMAIN.DbManagarState() != "Open")
+					if(FIREBIRDManagerMAIN.DbManagerState() != "Open")
 					{
 						FIREBIRDManagerMAIN.OpenDatabase(tb_host1.Text, tb_port1.Text, tb_LOGBASE.Text+"\\FDB\\"+tb_dbName1.Text+".FDB", tb_user1.Text, tb_password1.Text, tb_timeout1.Text);
 					}
 
-					if(FIREBIRDManagerMAIN.DbManagarState() == "Open")
+					if(FIREBIRDManagerMAIN.DbManagerState() == "Open")
 					{
 						pn_db1.BackColor = System.Drawing.Color.LawnGreen;
 					}
@@ -927,12 +927,12 @@ namespace MAESTROportal
 						OLEDBManagerMAIN = new OLEDBManager();
 					}
 
-					if(OLEDBManagerMAIN.DbManagarState() != "Open")
+					if(OLEDBManagerMAIN.DbManagerState() != "Open")
 					{
 						OLEDBManagerMAIN.OpenDatabase(tb_host1.Text, tb_port1.Text, tb_LOGBASE.Text+"\\OLEDB", tb_user1.Text, tb_password1.Text, tb_timeout1.Text);
 					}
 
-					if(OLEDBManagerMAIN.DbManagarState() == "Open")
+					if(OLEDBManagerMAIN.DbManagerState() == "Open")
 					{
 						pn_db1.BackColor = System.Drawing.Color.LawnGreen;
 					}					

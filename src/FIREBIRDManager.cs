@@ -244,7 +244,7 @@ namespace MAESTROportal
             }
             return -1;
         }
-        public string DbManagarState()
+        public string DbManagerState()
         {
             if (LOCKER_DBA_FIREBIRD.WaitOne(10000))
             {
@@ -258,7 +258,7 @@ namespace MAESTROportal
             }
             return "false";
         }
-        public void DbManagarClose()
+        public void DbManagerClose()
         {
             if (LOCKER_DBA_FIREBIRD.WaitOne(10000))
             {

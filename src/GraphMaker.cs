@@ -727,12 +727,12 @@ namespace MAESTROportal
                     {
                         MYSQLManagerARC = new MYSQLManager(anapanel1.tb_dbName2.Text);
                     }
-                    if (MYSQLManagerARC.DbManagarState() != "Open")
+                    if (MYSQLManagerARC.DbManagerState() != "Open")
                     {
                         MYSQLManagerARC.OpenDatabase(anapanel1.tb_host2.Text, anapanel1.tb_port2.Text,                        
                         anapanel1.tb_user2.Text, anapanel1.tb_password2.Text, anapanel1.tb_timeout2.Text);
                     }
-                    if (MYSQLManagerARC.DbManagarState() == "Open")
+                    if (MYSQLManagerARC.DbManagerState() == "Open")
                     {
                         anapanel1.pn_ar1.BackColor = Color.LawnGreen;
                     }
@@ -744,12 +744,12 @@ namespace MAESTROportal
                      {
                          ORACLEManagerARC = new ORACLEManager();
                      }
-                     if (ORACLEManagerARC.DbManagarState() != "Open")
+                     if (ORACLEManagerARC.DbManagerState() != "Open")
                      {
                          ORACLEManagerARC.OpenDatabase(anapanel1.tb_host2.Text, anapanel1.tb_port2.Text,                         
                          anapanel1.tb_sid2.Text, anapanel1.tb_user2.Text, anapanel1.tb_password2.Text);
                      }
-                     if (ORACLEManagerARC.DbManagarState() == "Open")
+                     if (ORACLEManagerARC.DbManagerState() == "Open")
                      {
                          anapanel1.pn_ar1.BackColor = Color.LawnGreen;
                      }
@@ -762,12 +762,12 @@ namespace MAESTROportal
                     {
                         SQLSERVERManagerARC = new SQLSERVERManager();
                     }
-                    if (SQLSERVERManagerARC.DbManagarState() != "Open")
+                    if (SQLSERVERManagerARC.DbManagerState() != "Open")
                     {
                         SQLSERVERManagerARC.OpenDatabase(anapanel1.tb_host2.Text, anapanel1.tb_dbName2.Text,
                         anapanel1.tb_user2.Text, anapanel1.tb_password2.Text, anapanel1.tb_timeout2.Text);
                     }
-                    if (SQLSERVERManagerARC.DbManagarState() == "Open")
+                    if (SQLSERVERManagerARC.DbManagerState() == "Open")
                     {
                         anapanel1.pn_ar1.BackColor = Color.LawnGreen;
                     }
@@ -779,12 +779,12 @@ namespace MAESTROportal
                     {
                         FIREBIRDManagerARC = new FIREBIRDManager();
                     }
-                    if (FIREBIRDManagerARC.DbManagarState() != "Open")
+                    if (FIREBIRDManagerARC.DbManagerState() != "Open")
                     {
                         FIREBIRDManagerARC.OpenDatabase(anapanel1.tb_host2.Text, anapanel1.tb_port2.Text,
                         ReturnFBFileName(dtcur), anapanel1.tb_user2.Text, anapanel1.tb_password2.Text, anapanel1.tb_timeout2.Text);
                     }
-                    if (FIREBIRDManagerARC.DbManagarState() == "Open")
+                    if (FIREBIRDManagerARC.DbManagerState() == "Open")
                     {
                         anapanel1.pn_ar1.BackColor = Color.LawnGreen;
                     }
@@ -796,11 +796,11 @@ namespace MAESTROportal
                     {
                         OLEDBManagerARC = new OLEDBManager();
                     }
-                    if (OLEDBManagerARC.DbManagarState() != "Open")
+                    if (OLEDBManagerARC.DbManagerState() != "Open")
                     {
                         OLEDBManagerARC.OpenDatabase(anapanel1.tb_host2.Text, anapanel1.tb_port2.Text,ReturnOLEFileName(dtcur), anapanel1.tb_user2.Text, anapanel1.tb_password2.Text, anapanel1.tb_timeout2.Text);
                     }
-                    if (OLEDBManagerARC.DbManagarState() == "Open")
+                    if (OLEDBManagerARC.DbManagerState() == "Open")
                     {
                         anapanel1.pn_ar1.BackColor = Color.LawnGreen;
                     }
@@ -844,25 +844,25 @@ namespace MAESTROportal
         }
         private void CloseAR1()
         {           
-             if (MYSQLManagerARC != null && MYSQLManagerARC.DbManagarState() == "Open")
+             if (MYSQLManagerARC != null && MYSQLManagerARC.DbManagerState() == "Open")
             {
-                MYSQLManagerARC.DbManagarClose();
+                MYSQLManagerARC.DbManagerClose();
             }
-            else if (ORACLEManagerARC != null && ORACLEManagerARC.DbManagarState() == "Open")
+            else if (ORACLEManagerARC != null && ORACLEManagerARC.DbManagerState() == "Open")
             {
-                ORACLEManagerARC.DbManagarClose();
+                ORACLEManagerARC.DbManagerClose();
             }
-            else if (SQLSERVERManagerARC != null && SQLSERVERManagerARC.DbManagarState() == "Open")
+            else if (SQLSERVERManagerARC != null && SQLSERVERManagerARC.DbManagerState() == "Open")
             {
-                SQLSERVERManagerARC.DbManagarClose();
+                SQLSERVERManagerARC.DbManagerClose();
             }
-            else if (FIREBIRDManagerARC != null && FIREBIRDManagerARC.DbManagarState() == "Open")
+            else if (FIREBIRDManagerARC != null && FIREBIRDManagerARC.DbManagerState() == "Open")
             {
-                FIREBIRDManagerARC.DbManagarClose();
+                FIREBIRDManagerARC.DbManagerClose();
             }
-            else if (OLEDBManagerARC != null && OLEDBManagerARC.DbManagarState() == "Open")
+            else if (OLEDBManagerARC != null && OLEDBManagerARC.DbManagerState() == "Open")
             {
-                OLEDBManagerARC.DbManagarClose();
+                OLEDBManagerARC.DbManagerClose();
             }
             anapanel1.pn_ar1.BackColor = Color.LightGray;
             AR1DBON = false;

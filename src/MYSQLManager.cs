@@ -151,7 +151,7 @@ namespace MAESTROportal
             return return_value;
         }
 
-        public string DbManagarState()
+        public string DbManagerState()
         {
             if (LOCKER_DBA_MYSQL.WaitOne(10000, false) == true)
             {
@@ -259,7 +259,7 @@ namespace MAESTROportal
                 return -1;
         }
 
-        public void DbManagarClose()
+        public void DbManagerClose()
         {
             if (LOCKER_DBA_MYSQL.WaitOne(10000, false) == true)
             {

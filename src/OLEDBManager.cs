@@ -154,7 +154,7 @@ namespace MAESTROportal
             return result;
         }
 
-        public string DbManagarState()
+        public string DbManagerState()
         {
             if (LOCKER_DBA_OLEDB.WaitOne(10000, false))
             {
@@ -169,7 +169,7 @@ namespace MAESTROportal
             return "false";
         }
 
-        public void DbManagarClose()
+        public void DbManagerClose()
         {
             if (LOCKER_DBA_OLEDB.WaitOne(10000, false))
             {

@@ -337,7 +337,7 @@ namespace MAESTROportal
         }
 
 
-        public string DbManagarState()
+        public string DbManagerState()
         {
             if (LOCKER_DBA_ORACLE.WaitOne(10000, false))
             {
@@ -352,7 +352,7 @@ namespace MAESTROportal
             return "false";
         }
 
-        public void DbManagarClose()
+        public void DbManagerClose()
         {
             if (LOCKER_DBA_ORACLE.WaitOne(10000, false))
             {

@@ -152,7 +152,7 @@ namespace MAESTROportal
             }
             return result;
         }
-        public string DbManagarState()
+        public string DbManagerState()
         {
             if (LOCKER_DBA_SQLSERVER.WaitOne(10000, false))
             {
@@ -263,7 +263,7 @@ namespace MAESTROportal
             }
             return -1;
         }
-        public void DbManagarClose()
+        public void DbManagerClose()
         {
             if (LOCKER_DBA_SQLSERVER.WaitOne(10000, false))
             {

@@ -215,17 +215,17 @@ namespace MAESTROportal.Tests
             }
             finally
             {
-                if (m.DbManagarState() == "Open")
+                if (m.DbManagerState() == "Open")
                 {
-                    m.DbManagarClose();
+                    m.DbManagerClose();
                 }
-                if (f.DbManagarState() == "Open")
+                if (f.DbManagerState() == "Open")
                 {
-                    f.DbManagarClose();
+                    f.DbManagerClose();
                 }
-                if (o.DbManagarState() == "Open")
+                if (o.DbManagerState() == "Open")
                 {
-                    o.DbManagarClose();
+                    o.DbManagerClose();
                 }
                 MariaDbSil(my);
                 MariaDbSil(ora);
