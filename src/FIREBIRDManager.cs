@@ -152,15 +152,12 @@ namespace MAESTROportal
             // 0  =  Tüm Formatlar İçin -> INVALID ARGUMENT Ya set edilemedi veyada bilinmeyen hata...
             strisl1 = new StrIsl();
             int result = -9;
-            bool canqew = false;
+            bool tbvarmi = false;
             bool createfailed = false;
             int check = CheckTable("TEST_DATETIME");
-            FirebirdSql.Data.FirebirdClient.FbCommand myCommand = null;
-            myCommand = new FirebirdSql.Data.FirebirdClient.FbCommand();
-            myCommand.Connection = conn;
             if (check == 1)
             {
-                canqew = true;
+                tbvarmi = true;
             }
             if (LOCKER_DBA_FIREBIRD.WaitOne(10000))
             {
@@ -168,7 +165,7 @@ namespace MAESTROportal
                 {
                     if (ExecuteNonQueryRun("CREATE TABLE TEST_DATETIME (TIMEVAL TIMESTAMP)"))
                     {
-                        canqew = true;
+                        tbvarmi = true;
                     }
                     else
                     {
@@ -178,7 +175,7 @@ namespace MAESTROportal
                 }
                 if (!createfailed)
                 {
-                    if (canqew == true)
+                    if (tbvarmi == true)
                     {
 
                         if (ExecuteNonQueryRun("INSERT INTO TEST_DATETIME (TIMEVAL) VALUES ('23.01.2010 11:00:00.100')"))
@@ -235,7 +232,7 @@ namespace MAESTROportal
                         result = -7;
                     }
                 }
-                if (canqew == true)
+                if (tbvarmi == true)
                 {
                     ExecuteNonQueryRun("DROP TABLE TEST_DATETIME");
                 }
@@ -336,87 +333,85 @@ namespace MAESTROportal
         }
         private string RETURNTABLENAME(DateTime dtcur, string tb_timestamp, int TimeStampType, string UCVAL, string DATAVAL)
         {
-            string itemp, temp, temp2;
+            string yil, ay, gun;
             string[] tarih;
-            string EXE;
-            string MaxDe;
-            string MaxAy;
-            string MaxGun;
-            int xx = dtcur.Year;
-            itemp = xx.ToString();
-            temp = String.Format("{0:00}", dtcur.Month);
-            temp2 = String.Format("{0:00}", dtcur.Day);
-            EXE = "UC" + UCVAL + "_VR" + DATAVAL + "_" + temp2 + temp + itemp;
+            string tablename;
+            string YilT;
+            string AyT;
+            string GunT;
+            yil = dtcur.Year.ToString();
+            ay = String.Format("{0:00}", dtcur.Month);
+            gun = String.Format("{0:00}", dtcur.Day);
+            tablename = "UC" + UCVAL + "_VR" + DATAVAL + "_" + gun + ay + yil;
             switch (TimeStampType)
             {
                 case 1:
                     tarih = strisl1.SplitByString(tb_timestamp, " ");
                     tarih = strisl1.SplitByString(tarih[0], ".");
-                    MaxDe = tarih[2];
-                    MaxAy = String.Format("{0:00}", Convert.ToInt32(tarih[1]));
-                    MaxGun = String.Format("{0:00}", Convert.ToInt32(tarih[0]));
-                    EXE = "UC" + UCVAL + "_VR" + DATAVAL + "_" + MaxGun + MaxAy + MaxDe;
+                    YilT = tarih[2];
+                    AyT = String.Format("{0:00}", Convert.ToInt32(tarih[1]));
+                    GunT = String.Format("{0:00}", Convert.ToInt32(tarih[0]));
+                    tablename = "UC" + UCVAL + "_VR" + DATAVAL + "_" + GunT + AyT + YilT;
                     break;
                 case 2:
                     tarih = strisl1.SplitByString(tb_timestamp, " ");
                     tarih = strisl1.SplitByString(tarih[0], ".");
-                    MaxDe = tarih[2];
-                    MaxAy = String.Format("{0:00}", Convert.ToInt32(tarih[1]));
-                    MaxGun = String.Format("{0:00}", Convert.ToInt32(tarih[0]));
-                    EXE = "UC" + UCVAL + "_VR" + DATAVAL + "_" + MaxGun + MaxAy + MaxDe;
+                    YilT = tarih[2];
+                    AyT = String.Format("{0:00}", Convert.ToInt32(tarih[1]));
+                    GunT = String.Format("{0:00}", Convert.ToInt32(tarih[0]));
+                    tablename = "UC" + UCVAL + "_VR" + DATAVAL + "_" + GunT + AyT + YilT;
                     break;
                 case 3:
                     tarih = strisl1.SplitByString(tb_timestamp, " ");
                     tarih = strisl1.SplitByString(tarih[0], ".");
-                    MaxDe = tarih[2];
-                    MaxAy = String.Format("{0:00}", Convert.ToInt32(tarih[1]));
-                    MaxGun = String.Format("{0:00}", Convert.ToInt32(tarih[0]));
-                    EXE = "UC" + UCVAL + "_VR" + DATAVAL + "_" + MaxGun + MaxAy + MaxDe;
+                    YilT = tarih[2];
+                    AyT = String.Format("{0:00}", Convert.ToInt32(tarih[1]));
+                    GunT = String.Format("{0:00}", Convert.ToInt32(tarih[0]));
+                    tablename = "UC" + UCVAL + "_VR" + DATAVAL + "_" + GunT + AyT + YilT;
                     break;
             }
-            return EXE;
+            return tablename;
         }
         private string RETURNSingleTABLENAME(DateTime dtcur, string tb_timestamp, int TimeStampType, string UCVAL)
         {
-            string itemp, temp, temp2;
+            string yil, ay, gun;
             string[] tarih;
-            string EXE;
-            string MaxDe;
-            string MaxAy;
-            string MaxGun;
-            int xx = dtcur.Year;
-            itemp = xx.ToString();
-            temp = String.Format("{0:00}", dtcur.Month);
-            temp2 = String.Format("{0:00}", dtcur.Day);
-            EXE = "UC" + UCVAL + "_" + temp2 + temp + itemp;
+            string tablename;
+            string YilT;
+            string AyT;
+            string GunT;
+            yil = dtcur.Year.ToString();
+            ay = String.Format("{0:00}", dtcur.Month);
+            gun = String.Format("{0:00}", dtcur.Day);
+            tablename = "UC" + UCVAL + "_" + gun + ay + yil;
             switch (TimeStampType)
             {
                 case 1:
                     tarih = strisl1.SplitByString(tb_timestamp, " ");
                     tarih = strisl1.SplitByString(tarih[0], ".");
-                    MaxDe = tarih[2];
-                    MaxAy = String.Format("{0:00}", Convert.ToInt32(tarih[1]));
-                    MaxGun = String.Format("{0:00}", Convert.ToInt32(tarih[0]));
-                    EXE = "UC" + UCVAL + "_" + MaxGun + MaxAy + MaxDe;
+                    YilT = tarih[2];
+                    AyT = String.Format("{0:00}", Convert.ToInt32(tarih[1]));
+                    GunT = String.Format("{0:00}", Convert.ToInt32(tarih[0]));
+                    tablename = "UC" + UCVAL + "_" + GunT + AyT + YilT;
                     break;
                 case 2:
                     tarih = strisl1.SplitByString(tb_timestamp, " ");
                     tarih = strisl1.SplitByString(tarih[0], ".");
-                    MaxDe = tarih[2];
-                    MaxAy = String.Format("{0:00}", Convert.ToInt32(tarih[1]));
-                    MaxGun = String.Format("{0:00}", Convert.ToInt32(tarih[0]));
-                    EXE = "UC" + UCVAL + "_" + MaxGun + MaxAy + MaxDe;
+                    YilT = tarih[2];
+                    AyT = String.Format("{0:00}", Convert.ToInt32(tarih[1]));
+                    GunT = String.Format("{0:00}", Convert.ToInt32(tarih[0]));
+                    tablename = "UC" + UCVAL + "_" + GunT + AyT + YilT;
                     break;
                 case 3:
                     tarih = strisl1.SplitByString(tb_timestamp, " ");
                     tarih = strisl1.SplitByString(tarih[0], ".");
-                    MaxDe = tarih[2];
-                    MaxAy = String.Format("{0:00}", Convert.ToInt32(tarih[1]));
-                    MaxGun = String.Format("{0:00}", Convert.ToInt32(tarih[0]));
-                    EXE = "UC" + UCVAL + "_" + MaxGun + MaxAy + MaxDe;
+                    YilT = tarih[2];
+                    AyT = String.Format("{0:00}", Convert.ToInt32(tarih[1]));
+                    GunT = String.Format("{0:00}", Convert.ToInt32(tarih[0]));
+                    tablename = "UC" + UCVAL + "_" + GunT + AyT + YilT;
                     break;
             }
-            return EXE;
+            return tablename;
         }
         private string TarihCorrector(string tarih, int datetimeformat)
         {

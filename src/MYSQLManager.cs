@@ -126,13 +126,13 @@ namespace MAESTROportal
                 command_data.Transaction = transaction_obj;
                 command_data.CommandText = commandtext;
 
-                MySqlDataAdapter navvv = new MySqlDataAdapter(command_data);
-                navvv.Fill(commandresult);
+                MySqlDataAdapter da = new MySqlDataAdapter(command_data);
+                da.Fill(commandresult);
 
                 transaction_obj.Commit();
 
                 command_data.Dispose();
-                navvv.Dispose();
+                da.Dispose();
 
                 return_value = true;
             }
@@ -171,9 +171,6 @@ namespace MAESTROportal
             int donus_durumu=-9;
             bool tbvarmi=false;
             int tbkontrol =CheckTable("TEST_DATETIME");
-            MySqlCommand KomutIcin = null;
-            KomutIcin = new MySqlCommand();
-            KomutIcin.Connection = conn;
 
             if (tbkontrol == 1)
                 tbvarmi = true;
@@ -329,13 +326,13 @@ namespace MAESTROportal
         
         private string RETURNTABLENAME(DateTime dtcur,string tb_timestamp,int TimeStampType,string UCVAL,string DATAVAL)
         {
-            string TIMA, TIMB, TIMC;
-            string TIMAB, TIMBB, TIMCB;
-            TIMA = dtcur.Year.ToString();
-            TIMB = String.Format("{0:00}", dtcur.Month);
-            TIMC = String.Format("{0:00}", dtcur.Day);
+            string yil, ay, gun;
+            string YilT, AyT, GunT;
+            yil = dtcur.Year.ToString();
+            ay = String.Format("{0:00}", dtcur.Month);
+            gun = String.Format("{0:00}", dtcur.Day);
 
-            string tablename = "UC" + UCVAL + "_VR" + DATAVAL + "_" + TIMC + TIMB + TIMA; ;
+            string tablename = "UC" + UCVAL + "_VR" + DATAVAL + "_" + gun + ay + yil;
 
             switch (TimeStampType)
             {
@@ -345,10 +342,10 @@ namespace MAESTROportal
                     string[] TimeSpliter = strisl1.SplitByString(tb_timestamp, " "); //23.01.2010 11:00:00.100
                     string[] TimeSpliter1;
                     TimeSpliter1 = strisl1.SplitByString(TimeSpliter[0], "."); //23.01.2010 11:00:00.100
-                    TIMAB =TimeSpliter1[2];
-                    TIMBB = String.Format("{0:00}", Convert.ToInt32(TimeSpliter1[1]));
-                    TIMCB =String.Format("{0:00}",Convert.ToInt32(TimeSpliter1[0]));
-                    tablename = "UC" + UCVAL + "_VR" + DATAVAL + "_" + TIMCB + TIMBB + TIMAB;
+                    YilT =TimeSpliter1[2];
+                    AyT = String.Format("{0:00}", Convert.ToInt32(TimeSpliter1[1]));
+                    GunT =String.Format("{0:00}",Convert.ToInt32(TimeSpliter1[0]));
+                    tablename = "UC" + UCVAL + "_VR" + DATAVAL + "_" + GunT + AyT + YilT;
                 break;
             }
 
@@ -356,13 +353,13 @@ namespace MAESTROportal
         }
         private string RETURNSingleTABLENAME(DateTime dtcur, string tb_timestamp, int TimeStampType, string UCVAL)
         {
-            string TIMA, TIMB, TIMC;
-            string TIMAB, TIMBB, TIMCB;
-            TIMA = dtcur.Year.ToString();
-            TIMB = String.Format("{0:00}", dtcur.Month);
-            TIMC = String.Format("{0:00}", dtcur.Day);
+            string yil, ay, gun;
+            string YilT, AyT, GunT;
+            yil = dtcur.Year.ToString();
+            ay = String.Format("{0:00}", dtcur.Month);
+            gun = String.Format("{0:00}", dtcur.Day);
 
-            string tablename = "UC" + UCVAL + "_" + TIMC + TIMB + TIMA; ;
+            string tablename = "UC" + UCVAL + "_" + gun + ay + yil;
 
             switch (TimeStampType)
             {
@@ -372,10 +369,10 @@ namespace MAESTROportal
                     string[] TimeSpliter = strisl1.SplitByString(tb_timestamp, " "); //23.01.2010 11:00:00.100
                     string[] TimeSpliter1;
                     TimeSpliter1 = strisl1.SplitByString(TimeSpliter[0], "."); //23.01.2010 11:00:00.100
-                    TIMAB = TimeSpliter1[2];
-                    TIMBB = String.Format("{0:00}", Convert.ToInt32(TimeSpliter1[1]));
-                    TIMCB = String.Format("{0:00}", Convert.ToInt32(TimeSpliter1[0]));
-                    tablename = "UC" + UCVAL + "_" + TIMCB + TIMBB + TIMAB;
+                    YilT = TimeSpliter1[2];
+                    AyT = String.Format("{0:00}", Convert.ToInt32(TimeSpliter1[1]));
+                    GunT = String.Format("{0:00}", Convert.ToInt32(TimeSpliter1[0]));
+                    tablename = "UC" + UCVAL + "_" + GunT + AyT + YilT;
                     break;
             }
 

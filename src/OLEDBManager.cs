@@ -45,20 +45,20 @@ namespace MAESTROportal
         public bool ExecuteNonQueryRun(string commandtext)
         {
             bool result = false;
-            OleDbTransaction transaktion = null;
+            OleDbTransaction transaction = null;
             try
             {
-                transaktion = conn.BeginTransaction();
+                transaction = conn.BeginTransaction();
 
-                OleDbCommand insertCommand = new OleDbCommand();
-                insertCommand.Connection = conn;
-                insertCommand.Transaction = transaktion;
-                insertCommand.CommandText = commandtext;
+                OleDbCommand command = new OleDbCommand();
+                command.Connection = conn;
+                command.Transaction = transaction;
+                command.CommandText = commandtext;
 
-                insertCommand.ExecuteNonQuery();
+                command.ExecuteNonQuery();
 
-                transaktion.Commit();
-                insertCommand.Dispose();
+                transaction.Commit();
+                command.Dispose();
                 result = true;
 
             }
@@ -66,9 +66,9 @@ namespace MAESTROportal
             {
                 try
                 {
-                    if (transaktion != null)
+                    if (transaction != null)
                     {
-                        transaktion.Rollback();
+                        transaction.Rollback();
                     }
 
                 }
@@ -82,20 +82,20 @@ namespace MAESTROportal
         public bool ExecuteScalarRun(string commandtext, ref int commandresult)
         {
             bool result = false;
-            OleDbTransaction transaktion = null;
+            OleDbTransaction transaction = null;
             try
             {
-                transaktion = conn.BeginTransaction();
+                transaction = conn.BeginTransaction();
 
-                OleDbCommand insertCommand = new OleDbCommand();
-                insertCommand.Connection = conn;
-                insertCommand.Transaction = transaktion;
-                insertCommand.CommandText = commandtext;
+                OleDbCommand command = new OleDbCommand();
+                command.Connection = conn;
+                command.Transaction = transaction;
+                command.CommandText = commandtext;
 
-                commandresult = (int)insertCommand.ExecuteScalar();
+                commandresult = (int)command.ExecuteScalar();
 
-                transaktion.Commit();
-                insertCommand.Dispose();
+                transaction.Commit();
+                command.Dispose();
                 result = true;
 
             }
@@ -103,9 +103,9 @@ namespace MAESTROportal
             {
                 try
                 {
-                    if (transaktion != null)
+                    if (transaction != null)
                     {
-                        transaktion.Rollback();
+                        transaction.Rollback();
                     }
 
                 }
@@ -119,31 +119,31 @@ namespace MAESTROportal
         public bool ExecuteDataTableFill(string commandtext, ref DataSet commandresult)
         {
             bool result = false;
-            OleDbTransaction transaktion = null;
+            OleDbTransaction transaction = null;
             try
             {
-                transaktion = conn.BeginTransaction();
-                OleDbDataAdapter insertCommand1;
-                OleDbCommand insertCommand = new OleDbCommand();
-                insertCommand.Connection = conn;
-                insertCommand.Transaction = transaktion;
-                insertCommand.CommandText = commandtext;
+                transaction = conn.BeginTransaction();
+                OleDbDataAdapter da;
+                OleDbCommand command = new OleDbCommand();
+                command.Connection = conn;
+                command.Transaction = transaction;
+                command.CommandText = commandtext;
 
-                insertCommand1 = new OleDbDataAdapter(insertCommand);
-                insertCommand1.Fill(commandresult);
+                da = new OleDbDataAdapter(command);
+                da.Fill(commandresult);
 
-                transaktion.Commit();
-                insertCommand.Dispose();
-                insertCommand1.Dispose();
+                transaction.Commit();
+                command.Dispose();
+                da.Dispose();
                 result = true;
             }
             catch
             {
                 try
                 {
-                    if (transaktion != null)
+                    if (transaction != null)
                     {
-                        transaktion.Rollback();
+                        transaction.Rollback();
                     }
 
                 }
@@ -185,7 +185,7 @@ namespace MAESTROportal
             int returnVal = -2;
             if (LOCKER_DBA_OLEDB.WaitOne(10000, false))
             {
-                int MS_DataRow = -1;
+                int numrows = -1;
                 string query = "";
                 if (TYPEA)
                 {
@@ -196,9 +196,9 @@ namespace MAESTROportal
                     query = "Select Count(*) From " + DBNAME + "\\" + tb_table + ".CSV where " + tb_ucid + "=" + ucVal + " and " + tb_degerturuid + "=" + degerturuVal;
                 }
 
-                if (IsInteger(ucVal) && (TYPEA || IsInteger(degerturuVal)) && ExecuteScalarRun(query, ref MS_DataRow))
+                if (IsInteger(ucVal) && (TYPEA || IsInteger(degerturuVal)) && ExecuteScalarRun(query, ref numrows))
                 {
-                    if (MS_DataRow == 0)
+                    if (numrows == 0)
                     {
                         returnVal = 1;
                     }

@@ -54,19 +54,19 @@ namespace MAESTROportal
         public bool ExecuteNonQueryRun(string commandtext)
         {
             bool Success = false;
-            OracleTransaction tranii = null;
+            OracleTransaction transaction = null;
             try
             {
-                tranii = conn.BeginTransaction();
+                transaction = conn.BeginTransaction();
 
                 OracleCommand cmd = new OracleCommand();
                 cmd.Connection = conn;
-                cmd.Transaction = tranii;
+                cmd.Transaction = transaction;
 
                 cmd.CommandText = commandtext;
                 cmd.ExecuteNonQuery();
 
-                tranii.Commit();
+                transaction.Commit();
 
                 cmd.Dispose();
 
@@ -77,9 +77,9 @@ namespace MAESTROportal
                 try
                 {
 
-                    if (tranii != null)
+                    if (transaction != null)
                     {
-                        tranii.Rollback();
+                        transaction.Rollback();
                     }
 
                 }
@@ -93,19 +93,19 @@ namespace MAESTROportal
         public bool ExecuteScalarRun(string commandtext, ref int commandresult)
         {
             bool Success = false;
-            OracleTransaction tranii = null;
+            OracleTransaction transaction = null;
             try
             {
-                tranii = conn.BeginTransaction();
+                transaction = conn.BeginTransaction();
 
                 OracleCommand cmd = new OracleCommand();
                 cmd.Connection = conn;
-                cmd.Transaction = tranii;
+                cmd.Transaction = transaction;
 
                 cmd.CommandText = commandtext;
                 commandresult = Convert.ToInt32(cmd.ExecuteScalar());
 
-                tranii.Commit();
+                transaction.Commit();
 
                 cmd.Dispose();
 
@@ -115,9 +115,9 @@ namespace MAESTROportal
             {
                 try
                 {
-                    if (tranii != null)
+                    if (transaction != null)
                     {
-                        tranii.Rollback();
+                        transaction.Rollback();
                     }
                 }
                 catch { };
@@ -130,15 +130,15 @@ namespace MAESTROportal
         public bool ExecuteDataTableFill(string commandtext, ref DataSet commandresult)
         {
             bool Success = false;
-            OracleTransaction tranii = null;
+            OracleTransaction transaction = null;
             try
             {
-                tranii = conn.BeginTransaction();
+                transaction = conn.BeginTransaction();
 
                 OracleDataAdapter da;
                 OracleCommand cmd = new OracleCommand();
                 cmd.Connection = conn;
-                cmd.Transaction = tranii;
+                cmd.Transaction = transaction;
 
                 cmd.CommandText = commandtext;
 
@@ -146,7 +146,7 @@ namespace MAESTROportal
 
                 da.Fill(commandresult);
 
-                tranii.Commit();
+                transaction.Commit();
 
                 cmd.Dispose();
 
@@ -158,9 +158,9 @@ namespace MAESTROportal
             {
                 try
                 {
-                    if (tranii != null)
+                    if (transaction != null)
                     {
-                        tranii.Rollback();
+                        transaction.Rollback();
                     }
                 }
                 catch { };
@@ -184,17 +184,12 @@ namespace MAESTROportal
             /////////6: 2010/01/23 11:00:00.100
 
             int val = -9;
-            bool Go = false;
+            bool tbvarmi = false;
             int TestTable = CheckTable("TEST_DATETIME");
-            OracleCommand cmd = null;
-
-            cmd = new OracleCommand();
-            cmd.Connection = conn;
-
 
             if (TestTable == 1)
             {
-                Go = true;
+                tbvarmi = true;
             }
 
             if (LOCKER_DBA_ORACLE.WaitOne(10000, false))
@@ -204,7 +199,7 @@ namespace MAESTROportal
                 {
                     if (ExecuteNonQueryRun("CREATE TABLE TEST_DATETIME (TIMEVAL TIMESTAMP)"))
                     {
-                        Go = true;
+                        tbvarmi = true;
                     }
                     else
                     {
@@ -212,7 +207,7 @@ namespace MAESTROportal
                     }
                 }
 
-                if (Go)
+                if (tbvarmi)
                 {
 
                     if (ExecuteNonQueryRun("INSERT INTO TEST_DATETIME (TIMEVAL) VALUES ('23.01.2010 11:00:00.100')")) val = 1;
@@ -253,7 +248,7 @@ namespace MAESTROportal
 
 
 
-                if (Go)
+                if (tbvarmi)
                 {
                     ExecuteNonQueryRun("DROP TABLE TEST_DATETIME");
 
@@ -367,19 +362,15 @@ namespace MAESTROportal
 
             string yil;
             string ay;
-            string gunn;
-
-            int u;
+            string gun;
 
             yil = dtcur.Year.ToString();
             ay = string.Format("{0:00}", dtcur.Month);
-            gunn = string.Format("{0:00}", dtcur.Day);
+            gun = string.Format("{0:00}", dtcur.Day);
 
-            TablonunAdi = "UC" + UCVAL + "_VR" + DATAVAL + "_" + gunn + ay + yil;
+            TablonunAdi = "UC" + UCVAL + "_VR" + DATAVAL + "_" + gun + ay + yil;
 
-            u = TimeStampType;
-
-            switch (u)
+            switch (TimeStampType)
             {
                 case 1:
                 case 2:
@@ -405,19 +396,15 @@ namespace MAESTROportal
 
             string yil;
             string ay;
-            string gunn;
-
-            int u;
+            string gun;
 
             yil = dtcur.Year.ToString();
             ay = string.Format("{0:00}", dtcur.Month);
-            gunn = string.Format("{0:00}", dtcur.Day);
+            gun = string.Format("{0:00}", dtcur.Day);
 
-            TablonunAdi = "UC" + UCVAL + "_" + gunn + ay + yil;
+            TablonunAdi = "UC" + UCVAL + "_" + gun + ay + yil;
 
-            u = TimeStampType;
-
-            switch (u)
+            switch (TimeStampType)
             {
                 case 1:
                 case 2:
@@ -448,36 +435,36 @@ namespace MAESTROportal
                 return tarih;
             }
 
-            string[] tarihsiş = strisl1.SplitByString(tarih, " ");
-            string[] tarihsiş2 = strisl1.SplitByString(tarihsiş[0], ".");
-            string saat = tarihsiş.Length > 1 ? tarihsiş[1] : "";
+            string[] tarih_parca1 = strisl1.SplitByString(tarih, " ");
+            string[] tarih_parca2 = strisl1.SplitByString(tarih_parca1[0], ".");
+            string saat = tarih_parca1.Length > 1 ? tarih_parca1[1] : "";
 
             switch (datetimeformat)
             {
 
 
                 case 2:
-                    return tarihsiş2[2] + "." + tarihsiş2[1] + "." + tarihsiş2[0] + " " + saat;
+                    return tarih_parca2[2] + "." + tarih_parca2[1] + "." + tarih_parca2[0] + " " + saat;
 
 
 
                 case 3:
-                    return tarihsiş2[0] + "-" + tarihsiş2[1] + "-" + tarihsiş2[2] + " " + saat;
+                    return tarih_parca2[0] + "-" + tarih_parca2[1] + "-" + tarih_parca2[2] + " " + saat;
 
 
 
                 case 4:
-                    return tarihsiş2[2] + "-" + tarihsiş2[1] + "-" + tarihsiş2[0] + " " + saat;
+                    return tarih_parca2[2] + "-" + tarih_parca2[1] + "-" + tarih_parca2[0] + " " + saat;
 
 
 
                 case 5:
-                    return tarihsiş2[0] + "/" + tarihsiş2[1] + "/" + tarihsiş2[2] + " " + saat;
+                    return tarih_parca2[0] + "/" + tarih_parca2[1] + "/" + tarih_parca2[2] + " " + saat;
 
 
 
                 case 6:
-                    return tarihsiş2[2] + "/" + tarihsiş2[1] + "/" + tarihsiş2[0] + " " + saat;
+                    return tarih_parca2[2] + "/" + tarih_parca2[1] + "/" + tarih_parca2[0] + " " + saat;
 
 
                 default:

@@ -170,16 +170,13 @@ namespace MAESTROportal
         {
             strisl1 = new StrIsl();
             int Res = -9;
-            bool dblocked = false;
+            bool tbvarmi = false;
             bool createFailed = false;
             int TestTable = CheckTable("TEST_DATETIME");
-            SqlCommand comm = null;
-            comm = new SqlCommand();
-            comm.Connection = conn;
 
             if (TestTable == 1)
             {
-                dblocked = true;
+                tbvarmi = true;
             }
             if (LOCKER_DBA_SQLSERVER.WaitOne(10000, false))
             {
@@ -187,7 +184,7 @@ namespace MAESTROportal
                 {
                     if (ExecuteNonQueryRun("CREATE TABLE TEST_DATETIME (TIMEVAL datetime)"))
                     {
-                        dblocked = true;
+                        tbvarmi = true;
                     }
                     else
                     {
@@ -198,7 +195,7 @@ namespace MAESTROportal
 
                 if (!createFailed)
                 {
-                    if (dblocked)
+                    if (tbvarmi)
                     {
                         if (ExecuteNonQueryRun("INSERT INTO TEST_DATETIME (TIMEVAL) VALUES ('23.01.2010 11:00:00.100')"))
                         {
@@ -254,7 +251,7 @@ namespace MAESTROportal
                         Res = -7;
                     }
                 }
-                if (dblocked)
+                if (tbvarmi)
                 {
                     ExecuteNonQueryRun("DROP TABLE TEST_DATETIME");
                 }
@@ -273,8 +270,8 @@ namespace MAESTROportal
         }
         public int CheckRow(string ucVal, string degerVal, string degerturuVal,string tb_table,string tb_ucid,string tb_degerid,string tb_degerturuid,bool TYPEA)
         {
-            int rowcount;
-            rowcount = -2;
+            int CheckValue;
+            CheckValue = -2;
             if (LOCKER_DBA_SQLSERVER.WaitOne(10000, false))
             {
                 int Count = -1;
@@ -294,20 +291,20 @@ namespace MAESTROportal
                 {
                     if (Count == 0)
                     {
-                        rowcount = 1;
+                        CheckValue = 1;
                     }
                     else
                     {
-                        rowcount = 0;
+                        CheckValue = 0;
                     }
                 }
                 else
                 {
-                    rowcount = -1;
+                    CheckValue = -1;
                 }
                 LOCKER_DBA_SQLSERVER.Set();
             }
-            return rowcount;     
+            return CheckValue;     
         }
         public int CheckTable(string tb_table)
         {
@@ -340,8 +337,7 @@ namespace MAESTROportal
         private string RETURNTABLENAME(DateTime dtcur, string tb_timestamp, int TimeStampType, string UCVAL, string DATAVAL)
         {
             string Yil, Ay, Gun, TableName;
-            int YearVal = dtcur.Year;
-            Yil = YearVal.ToString();
+            Yil = dtcur.Year.ToString();
             Ay = String.Format("{0:00}", dtcur.Month);
             Gun = String.Format("{0:00}", dtcur.Day);
             TableName = "UC" + UCVAL + "_VR" + DATAVAL + "_" + Gun + Ay + Yil;
@@ -380,8 +376,7 @@ namespace MAESTROportal
         private string RETURNSingleTABLENAME(DateTime dtcur, string tb_timestamp, int TimeStampType, string UCVAL)
         {
             string Yil, Ay, Gun, TableName;
-            int YearVal = dtcur.Year;
-            Yil = YearVal.ToString();
+            Yil = dtcur.Year.ToString();
             Ay = String.Format("{0:00}", dtcur.Month);
             Gun = String.Format("{0:00}", dtcur.Day);
             TableName = "UC" + UCVAL + "_" + Gun + Ay + Yil;
