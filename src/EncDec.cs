@@ -7,7 +7,7 @@ using System.Security.Cryptography;
 namespace MAESTROportal
 {
     /* 
-     * Algoritma : RijnDael Algoritması; Symmetric Key Encryption
+     * Algoritma : Rijndael Algoritması; Symmetric Key Encryption
     */
     public class EncDec
     {

@@ -50,8 +50,8 @@ namespace MAESTROportal
             //FILLING GRAPH
             this.PaneTrendInit(myPane_TREND);
 
-            string dt_new_str = "";
-            string dt_old_str = "";
+            string newtablename = "";
+            string oldtablename = "";
 
             DateTime dt_new = DateTime.Now;
             DateTime dt_old;
@@ -92,20 +92,19 @@ namespace MAESTROportal
                 dt_old = dt_new.AddMinutes(-10);//SON 10 dakika
             }
 
-            string newyear, newmonth, newday, newsdateextension;
-            string oldyear, oldmonth, oldday, oldsdateextension;
-            int year = dt_new.Year;
-            newyear = year.ToString();
+            string newyear, newmonth, newday, newdateextension;
+            string oldyear, oldmonth, oldday, olddateextension;
+            newyear = dt_new.Year.ToString();
             newmonth = string.Format("{0:00}", dt_new.Month);
             newday = string.Format("{0:00}", dt_new.Day);
-            newsdateextension = newday + newmonth + newyear;
-            dt_new_str = "UC" + ucnumber.ToString() + "_" + newsdateextension;
+            newdateextension = newday + newmonth + newyear;
+            newtablename = "UC" + ucnumber.ToString() + "_" + newdateextension;
 
             oldyear = dt_old.Year.ToString();
             oldmonth = string.Format("{0:00}", dt_old.Month);
             oldday = string.Format("{0:00}", dt_old.Day);
-            oldsdateextension = oldday + oldmonth + oldyear;
-            dt_old_str = "UC" + ucnumber.ToString() + "_" + oldsdateextension;
+            olddateextension = oldday + oldmonth + oldyear;
+            oldtablename = "UC" + ucnumber.ToString() + "_" + olddateextension;
 
             string DtNewstr = dt_new.ToString();
             string DtOldstr = dt_old.ToString();
@@ -131,7 +130,7 @@ namespace MAESTROportal
 
             //normal veri serisi eklenir
             ds.Clear();
-            ds = GetTRENDDataSet(dt_new, DtOldstr, DtNewstr, dt_new_str, dt_old_str, normalvericol);
+            ds = GetTRENDDataSet(dt_new, DtOldstr, DtNewstr, newtablename, oldtablename, normalvericol);
             myPane_TREND.YAxis.Title.Text = normaltitle;
             try
             {
@@ -151,8 +150,8 @@ namespace MAESTROportal
             //FILLING GRAPH
             this.PaneTrendInitDouble(myPane_TREND);
 
-            string dt_new_str = "";
-            string dt_old_str = "";
+            string newtablename = "";
+            string oldtablename = "";
 
             DateTime dt_new = DateTime.Now;
             DateTime dt_old;
@@ -193,20 +192,19 @@ namespace MAESTROportal
                 dt_old = dt_new.AddMinutes(-10);//SON 10 dakika
             }
 
-            string newyear, newmonth, newday, newsdateextension;
-            string oldyear, oldmonth, oldday, oldsdateextension;
-            int year = dt_new.Year;
-            newyear = year.ToString();
+            string newyear, newmonth, newday, newdateextension;
+            string oldyear, oldmonth, oldday, olddateextension;
+            newyear = dt_new.Year.ToString();
             newmonth = string.Format("{0:00}", dt_new.Month);
             newday = string.Format("{0:00}", dt_new.Day);
-            newsdateextension = newday + newmonth + newyear;
-            dt_new_str = "UC" + ucnumber.ToString() + "_" + newsdateextension;
+            newdateextension = newday + newmonth + newyear;
+            newtablename = "UC" + ucnumber.ToString() + "_" + newdateextension;
 
             oldyear = dt_old.Year.ToString();
             oldmonth = string.Format("{0:00}", dt_old.Month);
             oldday = string.Format("{0:00}", dt_old.Day);
-            oldsdateextension = oldday + oldmonth + oldyear;
-            dt_old_str = "UC" + ucnumber.ToString() + "_" + oldsdateextension;
+            olddateextension = oldday + oldmonth + oldyear;
+            oldtablename = "UC" + ucnumber.ToString() + "_" + olddateextension;
 
             string DtNewstr = dt_new.ToString();
             string DtOldstr = dt_old.ToString();
@@ -242,11 +240,11 @@ namespace MAESTROportal
             if (ikinciucnumber != ucnumber)
             {
                 //ikinci veri baska bir ucun tablolarindan okunur
-                ds = GetTRENDDataSet(dt_new, DtOldstr, DtNewstr, dt_new_str, dt_old_str, normalvericol);
-                ikincids = GetTRENDDataSet(dt_new, DtOldstr, DtNewstr, "UC" + ikinciucnumber.ToString() + "_" + newsdateextension, "UC" + ikinciucnumber.ToString() + "_" + oldsdateextension, ikincivericol);
+                ds = GetTRENDDataSet(dt_new, DtOldstr, DtNewstr, newtablename, oldtablename, normalvericol);
+                ikincids = GetTRENDDataSet(dt_new, DtOldstr, DtNewstr, "UC" + ikinciucnumber.ToString() + "_" + newdateextension, "UC" + ikinciucnumber.ToString() + "_" + olddateextension, ikincivericol);
             }
             else
-                ds = GetTRENDDataSet(dt_new, DtOldstr, DtNewstr, dt_new_str, dt_old_str, normalvericol, ikincivericol);
+                ds = GetTRENDDataSet(dt_new, DtOldstr, DtNewstr, newtablename, oldtablename, normalvericol, ikincivericol);
             myPane_TREND.YAxis.Title.Text = normaltitle;
             myPane_TREND.Y2Axis.Title.Text = ikincititle;
             try
@@ -326,10 +324,6 @@ namespace MAESTROportal
             start = Convert.ToDateTime(datestr + hms1);
             stop = Convert.ToDateTime(DateTime.Now.ToShortDateString() + hms2);
 
-
-            string str1 = start.ToString();
-            string str2 = stop.ToString();
-
             XDate x1 = new XDate(start);
             XDate x2 = new XDate(stop);
 
@@ -418,10 +412,7 @@ namespace MAESTROportal
             inpane.YAxisList[1].Scale.AlignH = AlignH.Center;
             inpane.YAxisList[1].IsVisible = false;
             inpane.YAxisList[1].Scale.FontSpec.Size = 10;
-            inpane.YAxisList[1].Scale.FontSpec.Size = 10;
-            inpane.YAxisList[1].Scale.FontSpec.Size = 10;
             inpane.YAxisList[1].AxisGap = 10;
-            inpane.YAxisList[1].Scale.FontSpec.Size = 10;
 
             inpane.YAxis.Type = AxisType.Linear;
             inpane.YAxis.Scale.MaxAuto = true;
@@ -453,10 +444,6 @@ namespace MAESTROportal
             start = Convert.ToDateTime(datestr + hms1);
             stop = Convert.ToDateTime(DateTime.Now.ToShortDateString() + hms2);
 
-
-            string str1 = start.ToString();
-            string str2 = stop.ToString();
-
             XDate x1 = new XDate(start);
             XDate x2 = new XDate(stop);
 
@@ -545,10 +532,7 @@ namespace MAESTROportal
             inpane.YAxisList[1].Scale.AlignH = AlignH.Center;
             inpane.YAxisList[1].IsVisible = false;
             inpane.YAxisList[1].Scale.FontSpec.Size = 10;
-            inpane.YAxisList[1].Scale.FontSpec.Size = 10;
-            inpane.YAxisList[1].Scale.FontSpec.Size = 10;
             inpane.YAxisList[1].AxisGap = 10;
-            inpane.YAxisList[1].Scale.FontSpec.Size = 10;
 
             inpane.YAxis.Type = AxisType.Linear;
             inpane.YAxis.Scale.MaxAuto = true;
@@ -820,26 +804,24 @@ namespace MAESTROportal
         }
         private string ReturnOLEFileName(DateTime dt)
         {
-            string newyear, newmonth, newday, newsdateextension;
-            int year = dt.Year;
-            newyear = year.ToString();
+            string newyear, newmonth, newday, newdateextension;
+            newyear = dt.Year.ToString();
             newmonth = string.Format("{0:00}", dt.Month);
             newday = string.Format("{0:00}", dt.Day);
-            newsdateextension = newday + newmonth + newyear;
+            newdateextension = newday + newmonth + newyear;
 
             return anapanel1.tb_LOGBASE.Text + "\\OLEDB\\" + newyear + "\\" + newmonth + "\\" + newday + "\\" + anapanel1.tb_dbName2.Text;
 
         }
         private string ReturnFBFileName(DateTime dt)
         {
-            string newyear, newmonth, newday, newsdateextension;
-            int year = dt.Year;
-            newyear = year.ToString();
+            string newyear, newmonth, newday, newdateextension;
+            newyear = dt.Year.ToString();
             newmonth = string.Format("{0:00}", dt.Month);
             newday = string.Format("{0:00}", dt.Day);
-            newsdateextension = newday + newmonth + newyear;
+            newdateextension = newday + newmonth + newyear;
 
-            return anapanel1.tb_LOGBASE.Text + "\\FDB\\" + newyear + "\\" + newmonth + "\\" + newday + "\\" + anapanel1.tb_dbName2.Text + "_" + newsdateextension + ".FDB";
+            return anapanel1.tb_LOGBASE.Text + "\\FDB\\" + newyear + "\\" + newmonth + "\\" + newday + "\\" + anapanel1.tb_dbName2.Text + "_" + newdateextension + ".FDB";
 
         }
         private void CloseAR1()

@@ -52,14 +52,13 @@ namespace MAESTROportal
 
         public string ExplicitFilter(bool keepIfError, string mystring, string s)
         {
-            string orginalMystring;
+            string originalMystring;
             string startsWith;
             string endsWith;
             bool SpesAlfabePlus = false;
-            orginalMystring = mystring;
-            string s2 = s;
+            originalMystring = mystring;
 
-            switch (s2)
+            switch (s)
             {
                 case "<":
                 case ">":
@@ -146,7 +145,7 @@ namespace MAESTROportal
             {
                 if (keepIfError)
                 {
-                    return orginalMystring;
+                    return originalMystring;
                 }
                 else
                 {
@@ -178,13 +177,13 @@ namespace MAESTROportal
             return mystring;
         }
 
-        public string FilterBraces(bool keepIfError, string mystring)
+        public string FilterBrackets(bool keepIfError, string mystring)
         {
             mystring = ExplicitFilter(keepIfError, mystring, "[");
             return mystring;
         }
 
-        public string FilterBrackets(bool keepIfError, string mystring)
+        public string FilterBraces(bool keepIfError, string mystring)
         {
             mystring = ExplicitFilter(keepIfError, mystring, "{");
             return mystring;
