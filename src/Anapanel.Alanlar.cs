@@ -214,7 +214,7 @@ namespace MAESTROportal
 
         public bool LOGGERREPORTEXISTS;
 
-        private int numberofthreads;
+        private int numberofucs;
 
         private int SELECTEDDELPANEL;
 

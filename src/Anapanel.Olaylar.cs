@@ -141,15 +141,14 @@ namespace MAESTROportal
             XmlDocument doc = new XmlDocument();
             doc.Load(@DestFileName);
             _UcAdi = doc.GetElementsByTagName("UcName");
-            int n = _UcAdi.Count;
-            if (n > 0)
+            if (_UcAdi.Count > 0)
             {
                 DETECTEDPANELNAME=MAKEAUTONAME(_UcAdi[0].InnerText);
             }
         }
         private void AKTARCURRENTSET()
         {
-            string currentdir = System.Environment.CurrentDirectory.ToString();
+            string currentdir = System.Environment.CurrentDirectory;
             string panelfiledir = currentdir + "\\PANELDATA\\";
             try
             {
@@ -159,9 +158,9 @@ namespace MAESTROportal
                 foreach (DriveInfo drive in allDrives)
                 {
                     if (drive.IsReady == true)
-                        if (drive.DriveType == DriveType.Fixed && drive.DriveType != DriveType.CDRom && drive.Name.ToString().ToLower() != "a:\\" && drive.Name.ToString().ToLower()!="b:\\")
+                        if (drive.DriveType == DriveType.Fixed && drive.DriveType != DriveType.CDRom && drive.Name.ToLower() != "a:\\" && drive.Name.ToLower()!="b:\\")
                         {
-                            string diskandfilename = drive.Name.ToString()+ "Program Files\\ZallaVio\\MAESTROlogger\\MAESTROlogger.xml";
+                            string diskandfilename = drive.Name+ "Program Files\\ZallaVio\\MAESTROlogger\\MAESTROlogger.xml";
                             try
                             {
                                 File.Copy(diskandfilename, SourceFileName);
@@ -216,7 +215,7 @@ namespace MAESTROportal
 
         private void dgv_PanelListesi_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
-            string currentdir = System.Environment.CurrentDirectory.ToString();
+            string currentdir = System.Environment.CurrentDirectory;
             string panelfiledir = currentdir + "\\PANELDATA\\";
             string ENTEREDPANELNAME = dgv_PanelListesi.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
             bool ayniIsimVar;
@@ -374,15 +373,14 @@ namespace MAESTROportal
         }
         private void button2_Click_1(object sender, EventArgs e)
         {
-            String[] rrr = { "00.00.00.00" };
-            dgv_BlockList.Rows.Add(rrr);
+            String[] rowstring = { "00.00.00.00" };
+            dgv_BlockList.Rows.Add(rowstring);
             dgv_BlockList.Rows[dgv_BlockList.RowCount - 1].Cells[0].Selected = true;
         }
         
         private void timer3_Tick(object sender, EventArgs e)
         {
-            DateTime dt = DateTime.Now;
-            lb_TimeNow.Text = dt.ToString();
+            lb_TimeNow.Text = DateTime.Now.ToString();
             if (bt_Baslat.Enabled == true && INITDURDUR==true)
             {
                 INITDURDUR = false;
@@ -439,16 +437,16 @@ namespace MAESTROportal
                 }
             }
             CBITEMSRESET();
-            GDVCOLORSRESET();
+            DGVCOLORSRESET();
         }
         private void bt_PanelEkle_Click_1(object sender, EventArgs e)
         {
-            String[] rrr = { "yeniPANEL" };
-            dgv_PanelListesi.Rows.Add(rrr);
+            String[] rowstring = { "yeniPANEL" };
+            dgv_PanelListesi.Rows.Add(rowstring);
             dgv_PanelListesi.Refresh();
             dgv_PanelListesi.Rows[dgv_PanelListesi.RowCount - 1].Cells[0].Selected = true;
             CBITEMSRESET();
-            GDVCOLORSRESET();
+            DGVCOLORSRESET();
         }
         private void bt_PanelOto_Click_1(object sender, EventArgs e)
         {
@@ -481,7 +479,7 @@ namespace MAESTROportal
 
         private void dgv_PanelListesi_CellEndEdit_1(object sender, DataGridViewCellEventArgs e)
         {
-            string currentdir = System.Environment.CurrentDirectory.ToString();
+            string currentdir = System.Environment.CurrentDirectory;
             string panelfiledir = currentdir + "\\PANELDATA\\";
             string ENTEREDPANELNAME = dgv_PanelListesi.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
             bool ayniIsimVar;

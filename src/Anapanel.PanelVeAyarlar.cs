@@ -419,10 +419,10 @@ namespace MAESTROportal
 					cb_DBTekTablo.Checked	= Convert.ToBoolean(_DBTekTablo[0].InnerText);
 
 					_UcAdi = doc.GetElementsByTagName("UcName");
-					numberofthreads	= _UcAdi.Count;
+					numberofucs	= _UcAdi.Count;
 					_VeriSayisi = doc.GetElementsByTagName("VeriSayisi");
 
-					if(numberofthreads >0)
+					if(numberofucs >0)
 					{
 						DETECTEDPANELNAME	= MAKEAUTONAME(_UcAdi[0].InnerText);
 					}
@@ -440,15 +440,15 @@ namespace MAESTROportal
 
 					Int32 Toplam	= 0;
 					dgv_VeriView.Rows.Clear();
-					for(int j=1;j<numberofthreads+1;j++)
+					for(int j=1;j<numberofucs+1;j++)
 					{
 						GelenVeriSayisi[j-1] =  Convert.ToInt32(_NumberOfData[j-1].InnerText);
 						for(int i=1;i<GelenVeriSayisi[j-1]+1;i++)
 						{
 											
-							string serixgel = _Veri[Toplam+i-1].InnerText.ToString();
+							string veristr = _Veri[Toplam+i-1].InnerText;
 							string[] stringSeparators = new string[] {"|"};
-							string[] splitdat = serixgel.Split(stringSeparators, StringSplitOptions.None);
+							string[] splitdat = veristr.Split(stringSeparators, StringSplitOptions.None);
 							for (int y=1;y<17;y++)
 							{
 
@@ -628,7 +628,7 @@ namespace MAESTROportal
 					cb_Panel.SelectedIndex = 0;
 				}
 
-				GDVCOLORSRESET();
+				DGVCOLORSRESET();
 				this.Text	= dgv_PanelListesi.Rows[SELECTEDPANEL].Cells["PanelAdi"].Value.ToString()+" MAESTRO datapanel";
 				ACTIVEPANELNAME = dgv_PanelListesi.Rows[SELECTEDPANEL].Cells["PanelAdi"].Value.ToString();
 			}
@@ -663,7 +663,7 @@ namespace MAESTROportal
 			}
 		}
 
-		void GDVCOLORSRESET()
+		void DGVCOLORSRESET()
 		{
 			for(int i=0;i<dgv_PanelListesi.RowCount;i++)
 			{
@@ -778,7 +778,7 @@ namespace MAESTROportal
 
 				StreamWriter	SW	= new StreamWriter("MAESTROportalHR.txt",true);
 				SW.WriteLine("Ayarlar Saklanamadı!...");
-				SW.WriteLine(DateTime.Now.ToString() + " " + ex.Message.ToString());
+				SW.WriteLine(DateTime.Now.ToString() + " " + ex.Message);
 				SW.WriteLine(ex.StackTrace.ToString());
 				SW.Close();
 			}

@@ -70,16 +70,13 @@ namespace MAESTROportal
         public string[] ReturnDrives()
         {
             //var olan tüm diskleri almak için kullanılır
-            string[] drives = System.Environment.GetLogicalDrives();
-            return drives;
+            return System.Environment.GetLogicalDrives();
         }
 
         private void LBMESSAGE(string MessageText)
         {
             if (lb_CommLog.Items.Count > 500) lb_CommLog.Items.Clear();
-            DateTime zaman = DateTime.Now;
-            string zamanstr = zaman.ToString();
-            lb_CommLog.Items.Insert(0, zamanstr + ": " + MessageText);
+            lb_CommLog.Items.Insert(0, DateTime.Now.ToString() + ": " + MessageText);
 
         }
 
@@ -92,7 +89,7 @@ namespace MAESTROportal
 
         private void Anapanel_Load(object sender, EventArgs e)
         {
-            CurrentDir = System.Environment.CurrentDirectory.ToString();
+            CurrentDir = System.Environment.CurrentDirectory;
             AnapanelInstance.AnapanelInstanceSet = this;
             LBMESSAGE("Program Başladı..");
             DGColorTable[0] = Color.PapayaWhip;
@@ -152,9 +149,9 @@ namespace MAESTROportal
             di.CreateDirectory();
             try
             {
-                int rnk;
-                this.currentipsettings = RETURNIPSETTINGS(out rnk);
-                for (int i = 0; i < rnk; i++) tb_IP.Items.Add(currentipsettings[i, 0]);
+                int ipcount;
+                this.currentipsettings = RETURNIPSETTINGS(out ipcount);
+                for (int i = 0; i < ipcount; i++) tb_IP.Items.Add(currentipsettings[i, 0]);
                 tb_IP.SelectedIndex = 0;
                 tb_AgMaskesi.Text = this.currentipsettings[0, 1];
                 tb_VarsayilanAgGecidi.Text = this.currentipsettings[0, 2];
@@ -181,15 +178,15 @@ namespace MAESTROportal
                 {
                     try
                     {
-                        if ((dInfo.IsReady == true) && (dInfo.DriveType == DriveType.Fixed) && (dInfo.DriveType != DriveType.CDRom) && ((dInfo.Name.ToString().ToLower() != "a:\\") && (dInfo.Name.ToString().ToLower() != "b:\\")))
+                        if ((dInfo.IsReady == true) && (dInfo.DriveType == DriveType.Fixed) && (dInfo.DriveType != DriveType.CDRom) && ((dInfo.Name.ToLower() != "a:\\") && (dInfo.Name.ToLower() != "b:\\")))
                         {
-                            String sistempath = dInfo.Name.ToString() + dosyayolu;
+                            String sistempath = dInfo.Name + dosyayolu;
                             if ((System.IO.File.Exists(sistempath) == true)&&(!FCMASTERREPORTEXISTS))
                             {
                                 FCMASTERREPORTEXISTS = true;
                                 FCMASTERREPORTPATH = sistempath;
                             }
-                            sistempath = dInfo.Name.ToString() + dosyayolu2;
+                            sistempath = dInfo.Name + dosyayolu2;
                             if ((System.IO.File.Exists(sistempath) == true) && (!LOGGERREPORTEXISTS))
                             {
                                 LOGGERREPORTEXISTS = true;
@@ -215,7 +212,7 @@ namespace MAESTROportal
 
 
 
-        public string[,] RETURNIPSETTINGS(out int rnk)
+        public string[,] RETURNIPSETTINGS(out int ipcount)
         {
             ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration");
             ManagementObjectCollection moc = mc.GetInstances();
@@ -278,7 +275,7 @@ namespace MAESTROportal
             for (int j = 0; j < i; j++)
                 for (int k = 0; k < 5; k++)
                     mytable[j, k] = netInfo[j, k];
-            rnk = i;
+            ipcount = i;
             return mytable;
         }
 
@@ -293,14 +290,14 @@ namespace MAESTROportal
             DateTime timestamp = DateTime.Now;
             if (dgv_LOG.RowCount > maxlogrow)
             {
-                StreamWriter loff = new StreamWriter("MAESTROportal_" + timestamp.Year.ToString() + ".arc", true, System.Text.Encoding.Unicode);
+                StreamWriter arcff = new StreamWriter("MAESTROportal_" + timestamp.Year.ToString() + ".arc", true, System.Text.Encoding.Unicode);
                 for (int i = dgv_LOG.RowCount - 1; i >= maxlogrow; i--)
                 {
                     string logStr = dgv_LOG.Rows[i].Cells[0].Value.ToString() + ";" + dgv_LOG.Rows[i].Cells[1].Value.ToString() + ";" + dgv_LOG.Rows[i].Cells[2].Value.ToString() + ";" + dgv_LOG.Rows[i].Cells[3].Value.ToString();
-                    loff.WriteLine(logStr);
+                    arcff.WriteLine(logStr);
                     dgv_LOG.Rows.RemoveAt(i);
                 }
-                loff.Close();
+                arcff.Close();
             }
 
             StreamWriter logff = new StreamWriter("MAESTROportal.log", false, System.Text.Encoding.Unicode);
@@ -314,9 +311,7 @@ namespace MAESTROportal
             StreamWriter Blockff = new StreamWriter("BlockList.log", false, System.Text.Encoding.Unicode);
             for (int i = 0; i < dgv_BlockList.RowCount; i++)
             {
-                String BlockStr;
-                BlockStr = dgv_BlockList.Rows[i].Cells[0].Value.ToString();
-                Blockff.WriteLine(BlockStr);
+                Blockff.WriteLine(dgv_BlockList.Rows[i].Cells[0].Value.ToString());
             }
             Blockff.Close();
 
@@ -434,7 +429,7 @@ namespace MAESTROportal
             this.dgv_PanelListesi.Refresh();
             this.dgv_PanelListesi.Rows[dgv_PanelListesi.RowCount - 1].Cells[0].Selected = true;
             CBITEMSRESET();
-            GDVCOLORSRESET();
+            DGVCOLORSRESET();
         }
 
         public void READ_GENERAL_XML()
@@ -552,8 +547,7 @@ namespace MAESTROportal
                     }
                 }
 
-                int rows;
-                rows = Convert.ToInt16(_SelectedPanel[0].InnerText) - 1;
+                int EditSelectedPanel = Convert.ToInt16(_SelectedPanel[0].InnerText) - 1;
                 this.dgv_PanelListesi.Rows.Clear();
                 for (int i = 0; i < _PanelName.Count; i++)
                 {
@@ -567,19 +561,19 @@ namespace MAESTROportal
 
                 this.dgv_PanelListesi.Sort(this.dgv_PanelListesi.Columns["PanelAdi"], ListSortDirection.Ascending);
                 // SelectedPanel dosyadaki siradir: cb_Panel siralanan listeye gore yeniden dolar, ayni adli panel secilir
-                string secilipanel = ((rows >= 0) && (rows < cb_Panel.Items.Count)) ? cb_Panel.Items[rows].ToString() : "";
+                string secilipanel = ((EditSelectedPanel >= 0) && (EditSelectedPanel < cb_Panel.Items.Count)) ? cb_Panel.Items[EditSelectedPanel].ToString() : "";
                 CBITEMSRESET();
-                if (cb_Panel.Items.Contains(secilipanel)) rows = cb_Panel.Items.IndexOf(secilipanel);
+                if (cb_Panel.Items.Contains(secilipanel)) EditSelectedPanel = cb_Panel.Items.IndexOf(secilipanel);
 
-                if (rows > (dgv_PanelListesi.RowCount - 1)) rows = dgv_PanelListesi.RowCount - 1;
-                if ((rows < 0) && (dgv_PanelListesi.RowCount > 0)) rows = 0;
+                if (EditSelectedPanel > (dgv_PanelListesi.RowCount - 1)) EditSelectedPanel = dgv_PanelListesi.RowCount - 1;
+                if ((EditSelectedPanel < 0) && (dgv_PanelListesi.RowCount > 0)) EditSelectedPanel = 0;
 
                 SELECTEDPANEL = -1;
                 ACTIVEID = -1;
-                LOADNEWPANEL(rows);
+                LOADNEWPANEL(EditSelectedPanel);
                 try
                 {
-                    this.dgv_PanelListesi.Rows[rows].Cells[0].Selected = true;
+                    this.dgv_PanelListesi.Rows[EditSelectedPanel].Cells[0].Selected = true;
                 }
                 catch
                 {
@@ -587,14 +581,14 @@ namespace MAESTROportal
                 }
                 try
                 {
-                    cb_Panel.SelectedIndex = rows;
+                    cb_Panel.SelectedIndex = EditSelectedPanel;
                 }
                 catch
                 {
                     cb_Panel.SelectedIndex = 0;
                 }
 
-                GDVCOLORSRESET();
+                DGVCOLORSRESET();
                 this.Text = dgv_PanelListesi.Rows[SELECTEDPANEL].Cells["PanelAdi"].Value.ToString() + " MAESTRO portal";
                 ACTIVEPANELNAME = dgv_PanelListesi.Rows[SELECTEDPANEL].Cells["PanelAdi"].Value.ToString();
             }
@@ -642,8 +636,8 @@ namespace MAESTROportal
 
         private void bt_PanelSil_Click(object sender, EventArgs e)
         {
-            int rw = SELECTEDDELPANEL;
-            if ((rw == 0) && (dgv_PanelListesi.Rows.Count == 1))
+            int selectrow = SELECTEDDELPANEL;
+            if ((selectrow == 0) && (dgv_PanelListesi.Rows.Count == 1))
             {
                 MessageBox.Show("En Az 1 Panel Satırı Bulunmalı. Silme İşlemi Gerçekleştirilemez!...", "MAESTROdatapanel", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
@@ -656,23 +650,23 @@ namespace MAESTROportal
                     if (result2 == DialogResult.Yes)
                     {
 
-                        dgv_PanelListesi.Rows[rw].Cells[0].Selected = false;
-                        dgv_PanelListesi.Rows.RemoveAt(rw);
+                        dgv_PanelListesi.Rows[selectrow].Cells[0].Selected = false;
+                        dgv_PanelListesi.Rows.RemoveAt(selectrow);
                         CBITEMSRESET();
-                        rw = rw - 1;
-                        if (rw < 0) rw = 0;
-                        if ((rw > 0) && (rw < cb_Panel.Items.Count))
+                        selectrow = selectrow - 1;
+                        if (selectrow < 0) selectrow = 0;
+                        if ((selectrow > 0) && (selectrow < cb_Panel.Items.Count))
                         {
-                            dgv_PanelListesi.Rows[rw].Cells[0].Selected = true;
-                            cb_Panel.SelectedIndex = rw;
+                            dgv_PanelListesi.Rows[selectrow].Cells[0].Selected = true;
+                            cb_Panel.SelectedIndex = selectrow;
                         }
-                        cb_Panel.SelectedIndex = rw;
+                        cb_Panel.SelectedIndex = selectrow;
                         cb_Panel.Refresh();
                     }
                 }
             }
             CBITEMSRESET();
-            GDVCOLORSRESET();
+            DGVCOLORSRESET();
         }
 
         private void bt_PanelOto_Click(object sender, EventArgs e)
@@ -699,7 +693,7 @@ namespace MAESTROportal
             {
                 foreach (FileInfo fin in filesinfo)
                 {
-                    string panelname = fin.Name.ToString();
+                    string panelname = fin.Name;
                     panelname = panelname.Replace(".xml", "");
                     panelname = panelname.Replace(".XML", "");
                     string[] rowstring = { panelname };
@@ -710,7 +704,7 @@ namespace MAESTROportal
                         SELECTEDPANEL = 0;
                         this.dgv_PanelListesi.Rows[SELECTEDPANEL].Cells[0].Selected = true;
                         cb_Panel.SelectedIndex = SELECTEDPANEL;
-                        GDVCOLORSRESET();
+                        DGVCOLORSRESET();
                         this.Text = dgv_PanelListesi.Rows[SELECTEDPANEL].Cells["PanelAdi"].Value.ToString() + " MAESTRO datapanel";
                         ACTIVEPANELNAME = dgv_PanelListesi.Rows[SELECTEDPANEL].Cells["PanelAdi"].Value.ToString();
                     }
