@@ -15,7 +15,7 @@ namespace MAESTROportal.Tests
                 "FABRIKA", Pencere.PanelXml("MYSQL", "127.0.0.1", Pencere.BosPort().ToString(), "yok", "", "u", "p", "", "Uc Bir:SICAKLIK"));
         }
 
-        // Is 2: Sakla MAESTROportal.xml'i (web sifresi sifreli) ve kopyasini, loglari yazar; yarida kalan bir
+        // Sakla MAESTROportal.xml'i (web sifresi sifreli) ve kopyasini, loglari yazar; yarida kalan bir
         // saklama (secimsiz kutu) kayitli dosyayi bozmaz; yeniden baslayan program ayarlari ve portalin
         // (noktalama isaretli) sifresini geri okur.
         [Fact]
@@ -53,7 +53,7 @@ namespace MAESTROportal.Tests
             }
         }
 
-        // Is 2: Kapat ayarlari saklar ve programdan cikar (ayri bir surecte).
+        // Kapat ayarlari saklar ve programdan cikar (ayri bir surecte).
         [Fact]
         public void KapatSaklayipCikar()
         {
@@ -66,7 +66,7 @@ namespace MAESTROportal.Tests
             Assert.Contains("<BroadcastPort>9191</BroadcastPort>", File.ReadAllText(Path.Combine(klasor, "MAESTROportal.xml")));
         }
 
-        // Is 12: IP listesi makinenin adresleri (WMI; Mono'da stubs/System.Management), ayarlardaki 127.0.0.1
+        // IP listesi makinenin adresleri (WMI; Mono'da stubs/System.Management), ayarlardaki 127.0.0.1
         // secili, maskesiyle; yayindaki IP ve yayin adresi secilen IP'yi ve portu izler, Sakla secilen IP'yi yazar.
         [Fact]
         public void AgAyarlariVeYayinAdresi()

@@ -7,7 +7,7 @@ namespace MAESTROportal.Tests
 {
     public class BaslangicTestleri
     {
-        // Is 1: pencere MAESTROportal.xml'in ayarlari, panel listesi, secili panelin verileri,
+        // Pencere MAESTROportal.xml'in ayarlari, panel listesi, secili panelin verileri,
         // erisim logu ve blok listesiyle acilir; MAESTROportal.xml yoksa (ilk calisma) bos panel listesiyle acilir.
         [Fact]
         public void PencereAyarlarPanelVerilerVeLoglarlaAcilir()

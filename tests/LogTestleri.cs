@@ -13,7 +13,7 @@ namespace MAESTROportal.Tests
             return p.Calistir(() => p.Al<DataGridView>(tablo).RowCount);
         }
 
-        // Is 9: secili log satirini ve butun logu iki onayla siler; Logu Sakla "En Cok Log"u asan satirlari
+        // Secili log satirini ve butun logu iki onayla siler; Logu Sakla "En Cok Log"u asan satirlari
         // MAESTROportal_<yil>.arc'a tasir; bloklu adres eklenir ve silinir.
         [Fact]
         public void LogSilTemizleSaklaVeBlokListesi()

@@ -25,7 +25,7 @@ namespace MAESTROportal.Tests
             });
         }
 
-        // Is 3: Ekle "yeniPANEL" ekler; hucre duzenlemesi paneli ve PANELDATA dosyasini yeniden adlandirir,
+        // Ekle "yeniPANEL" ekler; hucre duzenlemesi paneli ve PANELDATA dosyasini yeniden adlandirir,
         // kullanilan bir ad "2" alir; cb_Panel'den secilen panel yuklenir.
         [Fact]
         public void EkleYenidenAdlandirVeSec()
@@ -50,7 +50,7 @@ namespace MAESTROportal.Tests
             }
         }
 
-        // Is 3: adi degismeden biten duzenleme PANELDATA dosyasini silmez; buyuk harfle yazilmamis baska bir
+        // Adi degismeden biten duzenleme PANELDATA dosyasini silmez; buyuk harfle yazilmamis baska bir
         // panelin adi da "2" alir, o panelin dosyasi yerinde kalir.
         [Fact]
         public void AdiDegismeyenDuzenlemeDosyayiKorur()
@@ -68,7 +68,7 @@ namespace MAESTROportal.Tests
             }
         }
 
-        // Is 1 ve 3: eklenip ALFA adini alan panel MAESTROportal.xml'de KAZAN'dan sonra gelir; yeniden baslayan
+        // Eklenip ALFA adini alan panel MAESTROportal.xml'de KAZAN'dan sonra gelir; yeniden baslayan
         // program secili KAZAN'i acar, baslik ve cb_Panel onu gosterir; cb_Panel'den secilen ALFA yuklenir.
         [Fact]
         public void YenidenBaslayincaSeciliPanelAcilir()
@@ -90,7 +90,7 @@ namespace MAESTROportal.Tests
             }
         }
 
-        // Is 3: Sil iki onaydan sonra siler, sonuncu paneli silmez; Otomatik Yukle PANELDATA dosyalarini listeler.
+        // Sil iki onaydan sonra siler, sonuncu paneli silmez; Otomatik Yukle PANELDATA dosyalarini listeler.
         [Fact]
         public void SilVeOtomatikYukle()
         {
@@ -116,7 +116,7 @@ namespace MAESTROportal.Tests
             }
         }
 
-        // Is 3: Aktar, sabit diskteki Program Files\ZallaVio\MAESTROlogger\MAESTROlogger.xml'i ilk ucunun
+        // Aktar, sabit diskteki Program Files\ZallaVio\MAESTROlogger\MAESTROlogger.xml'i ilk ucunun
         // adiyla (Turkce harfler sadelesmis, buyuk harf) bir panel olarak alir.
         [Fact]
         public void AktarLoggerDosyasiniPanelYapar()

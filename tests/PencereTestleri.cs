@@ -10,7 +10,7 @@ namespace MAESTROportal.Tests
 {
     public class PencereTestleri
     {
-        // Is 10: Gizle pencereyi sistem tepsisine indirir, tepsinin "Goster"i geri getirir.
+        // Gizle pencereyi sistem tepsisine indirir, tepsinin "Goster"i geri getirir.
         [Fact]
         public void GizleVeGoster()
         {
@@ -27,7 +27,7 @@ namespace MAESTROportal.Tests
             }
         }
 
-        // Is 10: Otomatik Baslat ile program acilista yayina baslar ve kendini gizler.
+        // Otomatik Baslat ile program acilista yayina baslar ve kendini gizler.
         [Fact]
         public void OtomatikBaslatYayinlarVeGizlenir()
         {
@@ -44,7 +44,7 @@ namespace MAESTROportal.Tests
             }
         }
 
-        // Is 11: Hakkinda sekmesi VendorInfo'ya (yoksa vendor.info'ya) gore saticinin e-postasini, sitesini ve
+        // Hakkinda sekmesi VendorInfo'ya (yoksa vendor.info'ya) gore saticinin e-postasini, sitesini ve
         // logosunu gosterir; cift tiklamalar gelistirici satirini acip kapar; Web Sitesi siteyi sisteme verir.
         [Fact]
         public void HakkindaSaticiGelistiriciVeWebSitesi()

@@ -16,7 +16,7 @@ namespace MAESTROportal.Tests
             return p;
         }
 
-        // Is 5: GET / giris sayfasi; dogru sifre uclari listeler; yanlis sifre "Hatali Sifre" der ve
+        // GET / giris sayfasi; dogru sifre uclari listeler; yanlis sifre "Hatali Sifre" der ve
         // erisim logunda sayilir; altinci yanlistan sonra adres engellenir.
         [Fact]
         public void GirisSifreVeEngelleme()
@@ -41,7 +41,7 @@ namespace MAESTROportal.Tests
             }
         }
 
-        // Is 6: /data.htm bir ucun ya da hepsinin (LIST;0) degerlerini, kendini yenileyerek gosterir;
+        // /data.htm bir ucun ya da hepsinin (LIST;0) degerlerini, kendini yenileyerek gosterir;
         // rakam rengi secilince degerler rakam resimleriyle gelir.
         [Fact]
         public void DegerTablosuBirUcHepsiVeRakamlar()
@@ -66,7 +66,7 @@ namespace MAESTROportal.Tests
             }
         }
 
-        // Is 8: LIST;-1 MAESTROfcmaster ve MAESTROlogger durum raporlarini gosterir, yoksa eksik der.
+        // LIST;-1 MAESTROfcmaster ve MAESTROlogger durum raporlarini gosterir, yoksa eksik der.
         [Fact]
         public void DurumRaporlari()
         {

@@ -21,7 +21,7 @@ namespace MAESTROportal.Tests
         private const string TEK = "0%3B0%3BBOS";
         private const string CIFT = "1%3B2%3B1_BASINC";
 
-        // Is 4: MYSQL paneliyle Baslat lambayi yakar, canli degerleri Veriler tablosuna getirir, ayarlari kilitler
+        // MYSQL paneliyle Baslat lambayi yakar, canli degerleri Veriler tablosuna getirir, ayarlari kilitler
         // ve portali acar; Durdur portu birakir, MSTRGUID resimlerini siler, ayarlari acar.
         [Fact]
         public void MysqlYayiniBaslarVeDurdurHepsiniKapatir()
@@ -62,7 +62,7 @@ namespace MAESTROportal.Tests
             }
         }
 
-        // Is 4, hata yolu: veri tabanina baglanilamazsa (yanlis sifre) Baslat lambayi kirmizi yakar.
+        // Baslat hata yolu: veri tabanina baglanilamazsa (yanlis sifre) Baslat lambayi kirmizi yakar.
         [Fact]
         public void MysqlBaglantisiKurulamazsaLambaKirmiziYanar()
         {
@@ -81,7 +81,7 @@ namespace MAESTROportal.Tests
             }
         }
 
-        // Is 7: MYSQL arsivinden tek degerli grafik (yesil egri) ve iki degerli grafik (yesil ve kirmizi egri)
+        // MYSQL arsivinden tek degerli grafik (yesil egri) ve iki degerli grafik (yesil ve kirmizi egri)
         // ROOT/IMAGES altina JPEG olarak yazilir ve sayfada gosterilir.
         [Fact]
         public void MysqlArsivindenTekVeIkiDegerliGrafikCizer()
@@ -109,7 +109,7 @@ namespace MAESTROportal.Tests
             }
         }
 
-        // Is 7: baska bir ucun ikinci verisi (2_AKIM) kendi ucunun arsiv tablosundan okunur: kirmizi egri
+        // Baska bir ucun ikinci verisi (2_AKIM) kendi ucunun arsiv tablosundan okunur: kirmizi egri
         // AKIM'in yukselen degerlerini cizer, SICAKLIK'in dusen degerlerini degil.
         [Fact]
         public void IkinciVeriBaskaUcunTablosundanCizilir()
@@ -139,7 +139,7 @@ namespace MAESTROportal.Tests
             }
         }
 
-        // Is 4 ve 7, FIREBIRD: canli degerler LOGBASE\FDB\<db>.FDB'den, grafik LOGBASE\FDB\yyyy\MM\dd\<db>_ddMMyyyy.FDB'den
+        // FIREBIRD: canli degerler LOGBASE\FDB\<db>.FDB'den, grafik LOGBASE\FDB\yyyy\MM\dd\<db>_ddMMyyyy.FDB'den
         // gelir (sunucu ters bolu isaretlerini dosya adinin parcasi sayar).
         [Fact]
         public void FirebirdPaneliCanliDegerleriVeArsivGrafiginiVerir()
@@ -166,7 +166,7 @@ namespace MAESTROportal.Tests
             }
         }
 
-        // Is 4 ve 7, ORACLE (MariaDB'ye aktaran yedek istemciyle): canli degerler ve arsiv satirlarindan grafik.
+        // ORACLE (MariaDB'ye aktaran yedek istemciyle): canli degerler ve arsiv satirlarindan grafik.
         [Fact]
         public void OraclePaneliCanliDegerleriVeArsivGrafiginiVerir()
         {
@@ -189,7 +189,7 @@ namespace MAESTROportal.Tests
             }
         }
 
-        // Is 7'nin dayandigi kurallar, uc yoneticide: FindDateTimeFormat bu sunucularda ne donduruyorsa o
+        // Trend grafiginin dayandigi kurallar, uc yoneticide: FindDateTimeFormat bu sunucularda ne donduruyorsa o
         // (MariaDB dd.MM.yyyy'yi reddeder, yyyy.MM.dd'yi alir: 2; Firebird dd.MM.yyyy'yi alir: 1),
         // RETURNSingleData o bicimle son on dakikanin satirlarini okur, EXCMODE true ilk satiri atar
         // (GraphMaker gece yarisini asan aralikta dunku tabloyu boyle okur); okunamayan bir tarih hata verir, yonetici
